@@ -1,0 +1,22 @@
+using System.Threading;
+
+namespace QuaroTo.Custom_Classes.ClientServer.Packets
+{
+    class AmountOfSessionsPacket : IPacket
+    {
+        public AmountOfSessionsPacket() : base()
+        {
+            // Sent without an id. Completes on two bytes within the default 2000 ms.
+            request = "LS";
+        }
+
+        public override void parse(byte[] bytes, ref AutoResetEvent packetComplete)
+        {
+            base.parse(bytes, ref packetComplete);
+            if (data.Length < 2) return;
+            packetComplete.Set();
+            executeCallback();
+        }
+
+    }
+}

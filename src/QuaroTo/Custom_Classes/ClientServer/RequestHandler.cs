@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO.Ports;
+using System.Threading;
+using GalroNex.Custom_Classes;
+using QuaroTo.Custom_Classes.Support;
+
+namespace QuaroTo.Custom_Classes.ClientServer
+{
+    /// <summary>
+    /// Sends queued packets one at a time. Each packet gets a new processor thread that writes the
+    /// request and waits on waitHandle, which is set either by the packet's parse or by
+    /// timeoutThread.
+    /// </summary>
+    public class RequestHandler
+    {
+
+        private Queue<IPacket> requestQueue;
+        private Thread processor;
+        private AutoResetEvent waitHandle;
+        private IPacket activePacket;
+        private bool isTimedout = false;
+        public int timeouts = 0;
+
+        /// <summary>
+        /// Page numbers per record id, filled by RecordPacket. Keys are boxed ints, so lookups must
+        /// use int ids.
+        /// </summary>
+        public Dictionary<Object, int> RecordListRegistery = new Dictionary<Object, int>();
+        private byte[] data;
+
+        public RequestHandler()
+        {
+            this.requestQueue = new Queue<IPacket>();
+            this.waitHandle = new AutoResetEvent(false);
+            // Created but not started. Its state is Unstarted, so the first request() starts a
+            // fresh thread.
+            this.processor = new Thread(processorThread);
+            this.RecordListRegistery = new Dictionary<object, int>();
+        }
+
+        private void processorThread()
+        {
+            isTimedout = false;
+            // An empty queue ends the chain, and the next request() starts a new thread.
+            if (this.requestQueue.Count < 1) return;
+            try
+            {
+                this.activePacket = this.requestQueue.Dequeue();
+                byte[] buffer = this.activePacket.getRequest();
+                // Started before the write, so the time spent writing counts toward the timeout.
+                Thread timeout = new Thread(() => timeoutThread(activePacket.getTimeout()));
+                timeout.Start();
+                OBBENIAEnvironment.Instance.GetFormManager().GetConnectionDash().getSerialPort().Write(buffer, 0, buffer.Length);
+                try
+                {
+                    this.waitHandle.WaitOne();
+                    // After a normal finish, the timeout thread is aborted so it cannot fire
+                    // during a later packet.
+                    if(!isTimedout) timeout.Abort();
+                }
+                catch (ThreadAbortException) { }
+                
+            }
+            catch (ThreadAbortException) { }
+            catch (System.InvalidOperationException ex) 
+            {
+                this.activePacket.onError(ex);
+                NotificationManager.Instance.SendErrorNotification(ex.Message.ToString());
+            }
+            catch (System.IO.IOException ex)
+            {
+                this.activePacket.onError(ex);
+                ExceptionLogger.LogError(ex);
+                NotificationManager.Instance.SendErrorNotification(ex.Message.ToString());
+            }
+            catch (UnauthorizedAccessException ex)
+            {
+                this.activePacket.onError(ex);
+                ExceptionLogger.LogError(ex);
+                NotificationManager.Instance.SendErrorNotification(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                this.activePacket.onError(ex);
+                ExceptionLogger.LogError(ex);
+                NotificationManager.Instance.SendErrorNotification(ApplicationLanguage.REQUESTHANDLER_PACKET_FAILED);
+            }
+            
+            // setup next request
+            try
+            {
+                // Each processor starts its successor so the queue keeps draining.
+                // ThreadAbortException is raised again at the end of its catch, so an aborted
+                // processor never gets here, and timeoutThread starts the successor instead.
+                this.processor = new Thread(processorThread);
+                this.processor.Start();
+            }
+            catch
+            {
+                this.processor = new Thread(processorThread);
+                this.processor.Start();
+            }
+        }
+
+        /// <summary>
+        /// On timeout: raise the flag, release the wait, abort the processor, then swap in a fresh
+        /// unsignalled handle so the next packet's wait starts clear of the Set made here.
+        /// </summary>
+        private void timeoutThread(int timeoutDelay)
+        {
+            Thread.Sleep(timeoutDelay);
+            isTimedout = true;
+            this.waitHandle.Set();
+            this.processor.Abort(); 
+            this.waitHandle = new AutoResetEvent(false);
+            this.activePacket.onTimeout();
+            // Start a new processor only once the aborted one is no longer running or waiting.
+            if (this.processor.ThreadState != ThreadState.Running && this.processor.ThreadState != ThreadState.WaitSleepJoin)
+            {
+                this.processor = new Thread(processorThread);
+                this.processor.Start();
+                
+            }
+        }
+
+        public void request(IPacket packet)
+        {
+            this.requestQueue.Enqueue(packet);
+            // While a timeout is being handled, the start is left to timeoutThread.
+            if (this.processor.ThreadState != ThreadState.Running && this.processor.ThreadState != ThreadState.WaitSleepJoin && !isTimedout)
+            {
+                this.processor = new Thread(processorThread);
+                this.processor.Start();
+            }
+        }
+
+        /// <summary>
+        /// Reads everything buffered and hands it to the active packet. One reply may span several
+        /// calls, so packets gather chunks themselves. The handle is passed by ref so the packet
+        /// sets the current one.
+        /// </summary>
+        public void received(ref SerialPort port)
+        {
+            int bytesLength = port.BytesToRead;
+            this.data = new byte[bytesLength];
+            port.Read(this.data, 0, bytesLength);
+
+            Logger.Debug("["+ activePacket.getHeader() +"]");
+            activePacket.parse(data, ref waitHandle);
+        }
+
+    }
+}
