@@ -1017,7 +1017,38 @@ namespace GalroNex
 
         private void button1_Click(object sender, EventArgs e)
         {
+            _clickedData.Visibility = System.Windows.Visibility.Collapsed;
+            _allowUpdate = false;
 
+            // Clean Undos
+            for (int i = 0; i < undoIndex; i++)
+                _executedCrops.RemoveAt(_executedCrops.Count() - 1);
+            undoIndex = 0;
+
+            if (_clickedPoints.Count() < 3)
+                return;
+
+            // Orders the two picks so that index 0 is the left bound, whichever was clicked first.
+            if (Convert.ToInt32(_clickedPoints[2].X) < Convert.ToInt32(_clickedPoints[0].X))
+            {
+                double swap = _clickedPoints[0].X;
+                _clickedPoints[0].X = _clickedPoints[2].X;
+                _clickedPoints[2].X = swap;
+            }
+
+            // The first crop pushes (0, -1), which undo reads as "up to the last reading".
+            if (_executedCrops.Count() > 0)
+                _executedCrops.Add(new KeyValuePair<int, int>(Convert.ToInt32(_dataModel.XMin), Convert.ToInt32(_dataModel.XMax)));
+            else
+                _executedCrops.Add(new KeyValuePair<int, int>(0, -1));
+
+            _dataModel.loadReporter.Report(new int[] { Convert.ToInt32(_clickedPoints[0].X), Convert.ToInt32(_clickedPoints[2].X) });
+            updateZoomed();
+
+            if (!undoButton.Enabled) undoButton.Enabled = true;
+            if (!resetBtn.Enabled) resetBtn.Enabled = true;
+
+            _clickedPoints.Clear();
         }
 
         private void prevBtn_Click(object sender, EventArgs e)

@@ -1,5 +1,4 @@
 using System;
-using QuaroTo.Custom_Classes.Exports.PDF;
 
 namespace QuaroTo.Custom_Classes.Exports.Serializable
 {
