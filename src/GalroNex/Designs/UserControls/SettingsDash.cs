@@ -33,22 +33,22 @@ namespace GalroNex.Designs.UserControls
         private LiveSession liveSession;
 
         private RadioButton celsius = new RadioButton { Text = "Celsius", AutoSize = true };
-        private RadioButton fahrenheit = new RadioButton { Text = "Fahrenheit", AutoSize = true };
-        private TextBox exportFolder = new TextBox { Width = 400 };
+        private RadioButton fahrenheit = new RadioButton { Name = "fahrenheit", Text = "Fahrenheit", AutoSize = true };
+        private TextBox exportFolder = new TextBox { Name = "exportFolder", Width = 400 };
         private TextBox databaseFolder = new TextBox { Width = 400 };
-        private TextBox operators = new TextBox { Width = 400, Height = 80, Multiline = true, ScrollBars = ScrollBars.Vertical };
+        private TextBox operators = new TextBox { Name = "operators", Width = 400, Height = 80, Multiline = true, ScrollBars = ScrollBars.Vertical };
         private CheckBox overlayEnabled = new CheckBox { Text = "On", AutoSize = true };
         private TextBox overlay = new TextBox { Width = 400 };
         private TextBox rtcFormat = new TextBox { Width = 400 };
-        private NumericUpDown interval = new NumericUpDown { Minimum = 1, Maximum = 3600 };
+        private NumericUpDown interval = new NumericUpDown { Name = "interval", Minimum = 1, Maximum = 3600 };
         private ComboBox graphMode = new ComboBox { Width = 200, DropDownStyle = ComboBoxStyle.DropDownList };
-        private Button saveButton = new Button { Text = "Save", Width = 120 };
-        private TextBox password = new TextBox { Width = 200, UseSystemPasswordChar = true };
-        private Button loginButton = new Button { Text = "Log in", Width = 120 };
-        private Button logoutButton = new Button { Text = "Log out", Width = 120 };
-        private TextBox newPassword = new TextBox { Width = 200, UseSystemPasswordChar = true };
-        private TextBox repeatPassword = new TextBox { Width = 200, UseSystemPasswordChar = true };
-        private Button changeButton = new Button { Text = "Change", Width = 120, Enabled = false };
+        private Button saveButton = new Button { Name = "saveButton", Text = "Save", Width = 120 };
+        private TextBox password = new TextBox { Name = "password", Width = 200, UseSystemPasswordChar = true };
+        private Button loginButton = new Button { Name = "loginButton", Text = "Log in", Width = 120 };
+        private Button logoutButton = new Button { Name = "logoutButton", Text = "Log out", Width = 120 };
+        private TextBox newPassword = new TextBox { Name = "newPassword", Width = 200, UseSystemPasswordChar = true };
+        private TextBox repeatPassword = new TextBox { Name = "repeatPassword", Width = 200, UseSystemPasswordChar = true };
+        private Button changeButton = new Button { Name = "changeButton", Text = "Change", Width = 120, Enabled = false };
 
         public SettingsDash()
         {

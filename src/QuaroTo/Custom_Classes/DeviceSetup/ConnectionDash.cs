@@ -21,13 +21,13 @@ namespace QuaroTo.Custom_Classes.DeviceSetup
         private string machineId = "";
         private string serialCode = "";
 
-        private ComboBox portBox = new ComboBox { Width = 250 };
+        private ComboBox portBox = new ComboBox { Name = "port", Width = 250 };
         private ComboBox baudRateBox = new ComboBox { Width = 250 };
         private ComboBox dataBitsBox = new ComboBox { Width = 250 };
         private ComboBox stopBitsBox = new ComboBox { Width = 250, DropDownStyle = ComboBoxStyle.DropDownList };
         private ComboBox parityBox = new ComboBox { Width = 250, DropDownStyle = ComboBoxStyle.DropDownList };
-        private Button connectButton = new Button { Text = "Connect", Width = 120 };
-        private Button disconnectButton = new Button { Text = "Disconnect", Width = 120 };
+        private Button connectButton = new Button { Name = "connect", Text = "Connect", Width = 120 };
+        private Button disconnectButton = new Button { Name = "disconnect", Text = "Disconnect", Width = 120 };
         private Label status = new Label { Text = ApplicationLanguage.NOTCONNECTED_STATUS, AutoSize = true };
         private Label machineIdLabel = new Label { AutoSize = true };
         private Label serialCodeLabel = new Label { AutoSize = true };

@@ -1,0 +1,94 @@
+using System;
+using System.Collections;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using GalroNex.Designs.UserControls;
+using QuaroTo.Custom_Classes;
+using QuaroTo.Custom_Classes.ClientServer.Packets;
+using QuaroTo.Custom_Classes.Exports.Serializable;
+using QuaroTo.Custom_Classes.DeviceSetup;
+using QuaroTo.Custom_Classes.SQL;
+using QuaroTo.Custom_Classes.Support;
+using GalroNex.Custom_Classes;
+using Xunit;
+
+namespace GalroNex.Tests
+{
+    public class ConnectionTests
+    {
+        private readonly string machineId = "GX-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        private readonly ConnectionDash dash = TestApp.Form.GetConnectionDash();
+
+        private Device startDevice()
+        {
+            return new Device("{\"id\": \"" + machineId + "\", \"serial\": \"S-" + machineId + "\", \"live\": [18.25], \"sessions\": ["
+                + "{\"start\": \"2024-03-05 10:30:00\", \"interval\": 5, \"temps\": [20.0, 20.5]},"
+                + "{\"start\": \"2024-03-06 08:00:00\", \"interval\": 10, \"page\": 3, \"temps\": [19.0]}]}");
+        }
+
+        [Fact]
+        public void ConnectingShowsTheDeviceAndTheNextStartReconnects()
+        {
+            using (Device device = startDevice())
+            {
+                TestApp.Connect(device.Link);
+                Assert.True(TestApp.WaitFor(() => dash.getConnectedMachineId() == machineId && dash.getConnectedSerialCode() == "S-" + machineId));
+                Assert.True(TestApp.WaitFor(() => SQLiteAcces<ConnectionInformation>.Instance.LoadData().Last().MachineID == machineId));
+                Assert.Equal(device.Link, SQLiteAcces<ConnectionInformation>.Instance.LoadData().Last().ComPort);
+
+                TestApp.Ui(() => TestApp.Find<Button>(dash, "disconnect").PerformClick());
+                Assert.False(SerialDataProcessor.GetInstance().isConnected);
+                TestApp.Ui(() => dash.connectLast());
+                Assert.True(SerialDataProcessor.GetInstance().isConnected);
+                Assert.Equal(device.Link, dash.getSerialPort().PortName);
+            }
+        }
+
+        [Fact]
+        public void LiveDataPacketReturnsTheDeviceTemperature()
+        {
+            using (Device device = startDevice())
+            {
+                TestApp.Connect(device.Link);
+                Assert.True(TestApp.WaitFor(() => dash.getConnectedMachineId() == machineId));
+                float temperature = float.NaN;
+                OBBENIAEnvironment.Instance.getRequestHandler().request(new LiveDataPacket().setCallback(data =>
+                    temperature = float.Parse(Encoding.ASCII.GetString(data).Trim(), System.Globalization.CultureInfo.InvariantCulture)));
+                Assert.True(TestApp.WaitFor(() => temperature == 18.25f));
+            }
+        }
+
+        [Fact]
+        public void SynchronizeListsTheDeviceSessions()
+        {
+            using (Device device = startDevice())
+            {
+                TestApp.Connect(device.Link);
+                Assert.True(TestApp.WaitFor(() => dash.getConnectedMachineId() == machineId));
+                RecordsDash records = TestApp.Form.GetRecordsManager();
+                ListView machineList = TestApp.Find<ListView>(records, "machine_list");
+                TestApp.Ui(() =>
+                {
+                    TestApp.Find<Button>(TestApp.Form, "overview").PerformClick();
+                    TestApp.Find<Button>(records, "requestFromMachine").PerformClick();
+                });
+                Assert.True(TestApp.WaitFor(() => TestApp.Find<Button>(records, "requestFromMachine").Enabled && machineList.Items.Count == 2));
+                Assert.Equal(new[] { "05/03/2024 10:30 (5)", "06/03/2024 08:00 (10)" }, TestApp.Ui(() => machineList.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
+                var sessions = (IDictionary)typeof(RecordsDash).GetField("sessionBySessionId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(records);
+                Assert.Equal(2, ((SessionInformation)sessions[1]).EndPage);
+            }
+        }
+
+        [Fact]
+        public void APortThatCannotBeOpenedIsReported()
+        {
+            SerialPort port = new SerialPort();
+            TestApp.Ui(() => Assert.False(SerialDataProcessor.GetInstance().connect(ref port, "/nonexistent/tty", "57600", "8", "One", "None")));
+            Assert.False(SerialDataProcessor.GetInstance().isConnected);
+            Assert.Equal(string.Format(ApplicationLanguage.COMPORT_CONNECTION_FAILED, "/nonexistent/tty"), TestApp.Notification());
+        }
+    }
+}
