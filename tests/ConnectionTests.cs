@@ -39,11 +39,16 @@ namespace GalroNex.Tests
                 Assert.True(TestApp.WaitFor(() => SQLiteAcces<ConnectionInformation>.Instance.LoadData().Last().MachineID == machineId));
                 Assert.Equal(device.Link, SQLiteAcces<ConnectionInformation>.Instance.LoadData().Last().ComPort);
 
+                // The next start reconnects while the records overview is the open view.
                 TestApp.Ui(() => TestApp.Find<Button>(dash, "disconnect").PerformClick());
                 Assert.False(SerialDataProcessor.GetInstance().isConnected);
-                TestApp.Ui(() => dash.connectLast());
+                TestApp.Ui(() =>
+                {
+                    TestApp.Find<Button>(TestApp.Form, "overview").PerformClick();
+                    dash.connectLast();
+                });
                 Assert.True(SerialDataProcessor.GetInstance().isConnected);
-                Assert.Equal(device.Link, dash.getSerialPort().PortName);
+                Assert.True(TestApp.WaitFor(() => TestApp.Notification() == string.Format(ApplicationLanguage.CONNECTION_SUCCESS, device.Link, machineId)));
             }
         }
 

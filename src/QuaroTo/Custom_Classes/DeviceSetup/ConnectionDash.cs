@@ -108,19 +108,27 @@ namespace QuaroTo.Custom_Classes.DeviceSetup
             OBBENIAEnvironment.Instance.getRequestHandler().request(new SerialCodePacket().setCallback(data =>
             {
                 serialCode = Encoding.UTF8.GetString(data).Trim();
-                serialCodeLabel.BeginInvoke(new MethodInvoker(() => serialCodeLabel.Text = serialCode));
+                showOnScreen(serialCodeLabel, serialCode);
             }).setTimeoutCallback(data => NotificationManager.Instance.SendErrorNotification(ApplicationLanguage.CONNECTION_SERIALID_FAILED)));
 
             NotificationManager.Instance.SendInfoNotification(ApplicationLanguage.CONNECTION_MACHINEID);
             OBBENIAEnvironment.Instance.getRequestHandler().request(new MachineIdPacket().setCallback(data =>
             {
                 machineId = Encoding.UTF8.GetString(data).Trim();
-                machineIdLabel.BeginInvoke(new MethodInvoker(() => machineIdLabel.Text = machineId));
+                showOnScreen(machineIdLabel, machineId);
                 ConnectionInformation connection = new ConnectionInformation(0, machineId, port.PortName, port.BaudRate, port.DataBits, port.StopBits.ToString(), port.Parity.ToString());
                 SQLiteAcces<ConnectionInformation>.Instance.Execute("DELETE FROM connection");
                 SQLiteAcces<ConnectionInformation>.Instance.InsertData(connection);
                 NotificationManager.Instance.SendInfoNotification(string.Format(ApplicationLanguage.CONNECTION_SUCCESS, port.PortName, machineId));
             }).setTimeoutCallback(data => NotificationManager.Instance.SendErrorNotification(string.Format(ApplicationLanguage.CONNECTION_FAILED, port.PortName))));
+        }
+
+        /// <summary>
+        /// Through the main window, which has a handle even while this view is not shown.
+        /// </summary>
+        private void showOnScreen(Label label, string text)
+        {
+            OBBENIAEnvironment.Instance.GetFormManager().BeginInvoke(new MethodInvoker(() => label.Text = text));
         }
 
         /// <summary>
