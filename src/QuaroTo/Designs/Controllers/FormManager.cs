@@ -57,6 +57,7 @@ namespace QuaroTo.Designs.Controllers
         protected override void OnLoad(System.EventArgs e)
         {
             base.OnLoad(e);
+            System.IO.Directory.CreateDirectory(settingsDash.GetDatabaseFolder());
             SQLiteAcces<MeasurementInformation>.Instance.init();
             SQLiteAcces<MeasurementInformation>.Instance.CreateTableIfNotExist("CREATE TABLE IF NOT EXISTS records (Id INTEGER, Interval INTEGER, MachineId TEXT, Memo TEXT, Date TEXT, RawTemps TEXT, Operator TEXT, SerialCode TEXT)");
             recordsDash.InitializeRecords(SQLiteAcces<MeasurementInformation>.Instance.LoadData());
