@@ -34,6 +34,12 @@ namespace GalroNex.Tests
 
         private readonly string folder = Path.Combine(Path.GetTempPath(), "ExportTests_" + Guid.NewGuid().ToString("N"));
 
+        public ExportTests()
+        {
+            // The main window runs on the test app's own thread, not on the first caller's.
+            _ = TestApp.Form;
+        }
+
         public void Dispose()
         {
             if (Directory.Exists(folder))
@@ -108,7 +114,7 @@ namespace GalroNex.Tests
             using (PdfDocument document = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
             {
                 Assert.Equal(1, document.PageCount);
-                Assert.Equal(1, document.Pages[0].Resources.Elements.GetDictionary("/XObject").Elements.Count);
+                Assert.Single(document.Pages[0].Resources.Elements.GetDictionary("/XObject").Elements);
             }
 
             // With true the bitmap is disposed once written.

@@ -117,7 +117,7 @@ namespace QuaroTo.Custom_Classes
         /// Creates the folder if missing and returns a file name in it that is unique per export,
         /// e.g. "export_20240501_101500_123.csv".
         /// </summary>
-        private static string newFilePath(string folder, string prefix, string extension)
+        internal static string newFilePath(string folder, string prefix, string extension)
         {
             Directory.CreateDirectory(folder);
             return Path.Combine(folder, prefix + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff", CultureInfo.InvariantCulture) + extension);

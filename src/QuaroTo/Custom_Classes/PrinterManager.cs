@@ -53,7 +53,7 @@ namespace QuaroTo.Custom_Classes
                 if (GlobalFontSettings.FontResolver == null)
                     GlobalFontSettings.FontResolver = new FontFileResolver();
 
-                string path = newFilePath(folder, ".pdf");
+                string path = ExportHelper.newFilePath(folder, "capture", ".pdf");
                 using (PdfDocument document = new PdfDocument())
                 using (MemoryStream png = new MemoryStream())
                 {
@@ -90,10 +90,9 @@ namespace QuaroTo.Custom_Classes
         }
 
         /// <summary>
-        /// Prints one page with the bitmap fitted above the memo on the default printer. Returns
-        /// false when printing failed.
+        /// Prints one page with the bitmap fitted above the memo on the default printer.
         /// </summary>
-        public bool printPrinter(Bitmap bmp, string memo, bool dispose)
+        public void printPrinter(Bitmap bmp, string memo, bool dispose)
         {
             try
             {
@@ -111,12 +110,10 @@ namespace QuaroTo.Custom_Classes
                     };
                     document.Print();
                 }
-                return true;
             }
             catch (Exception ex)
             {
                 ExceptionLogger.LogError(ex, true);
-                return false;
             }
             finally
             {
@@ -129,7 +126,7 @@ namespace QuaroTo.Custom_Classes
         {
             try
             {
-                string path = newFilePath(folder, extension);
+                string path = ExportHelper.newFilePath(folder, "capture", extension);
                 bmp.Save(path, format);
                 return path;
             }
@@ -143,15 +140,6 @@ namespace QuaroTo.Custom_Classes
                 if (dispose)
                     bmp?.Dispose();
             }
-        }
-
-        /// <summary>
-        /// Creates the folder if missing and returns a file name in it that is unique per export.
-        /// </summary>
-        private static string newFilePath(string folder, string extension)
-        {
-            Directory.CreateDirectory(folder);
-            return Path.Combine(folder, "capture_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff", CultureInfo.InvariantCulture) + extension);
         }
 
         /// <summary>
