@@ -1,7 +1,9 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GalroNex;
 using GalroNex.Designs.UserControls;
+using QuaroTo.Custom_Classes;
 using QuaroTo.Custom_Classes.DeviceSetup;
 using QuaroTo.Custom_Classes.SQL;
 using QuaroTo.Custom_Classes.SQL.Serializable;
@@ -109,7 +111,18 @@ namespace QuaroTo.Designs.Controllers
             if (current != null && current == viewRecordsDash && !leaveViewRecordsDash(button))
                 return;
             if (button.Name == "live")
-                openLiveSession(button);
+            {
+                // Where WPF is missing (Mono), the live session cannot load; the window stays.
+                try
+                {
+                    openLiveSession(button);
+                }
+                catch (TypeLoadException ex)
+                {
+                    ExceptionLogger.LogError(ex);
+                    return;
+                }
+            }
             else
                 OpenView(button.Name == "connection" ? connectionDash : button.Name == "settings" ? (Control)settingsDash : recordsDash, button.Text);
             updateColors(button.Name, true);
