@@ -56,7 +56,7 @@ namespace QuaroTo.Designs.Controllers
         /// <summary>
         /// Prepares the database, lists its records, protects them and tries the last connection.
         /// </summary>
-        protected override void OnLoad(System.EventArgs e)
+        protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
             System.IO.Directory.CreateDirectory(settingsDash.GetDatabaseFolder());
