@@ -23,7 +23,7 @@ namespace QuaroTo.Custom_Classes
         /// </summary>
         public static string createReadableCsv(string folder, MeasurementInformation[] items)
         {
-            try
+            return writeFile(folder, "export", ".csv", path =>
             {
                 StringBuilder csv = new StringBuilder();
                 foreach (MeasurementInformation item in items)
@@ -32,16 +32,8 @@ namespace QuaroTo.Custom_Classes
                         csv.AppendLine(string.Join(",", row.Select(cell => csvCell(cell))));
                     csv.AppendLine();
                 }
-
-                string path = newFilePath(folder, "export", ".csv");
                 File.WriteAllText(path, csv.ToString(), Encoding.UTF8);
-                return path;
-            }
-            catch (Exception ex)
-            {
-                ExceptionLogger.LogError(ex, true);
-                return string.Empty;
-            }
+            });
         }
 
         /// <summary>
@@ -50,7 +42,7 @@ namespace QuaroTo.Custom_Classes
         /// </summary>
         public static string createReadableXls(string folder, MeasurementInformation[] items)
         {
-            try
+            return writeFile(folder, "export", ".xls", path =>
             {
                 HSSFWorkbook workbook = new HSSFWorkbook();
                 for (int i = 0; i < items.Length; i++)
@@ -72,17 +64,9 @@ namespace QuaroTo.Custom_Classes
                     sheet.SetColumnWidth(0, 16 * 256);
                     sheet.SetColumnWidth(1, 40 * 256);
                 }
-
-                string path = newFilePath(folder, "export", ".xls");
                 using (FileStream stream = new FileStream(path, FileMode.Create))
                     workbook.Write(stream);
-                return path;
-            }
-            catch (Exception ex)
-            {
-                ExceptionLogger.LogError(ex, true);
-                return string.Empty;
-            }
+            });
         }
 
         /// <summary>
@@ -92,7 +76,7 @@ namespace QuaroTo.Custom_Classes
         /// </summary>
         public static string createSQL<T>(string folder, T[] items)
         {
-            try
+            return writeFile(folder, "export", ".sql", path =>
             {
                 StringBuilder sql = new StringBuilder();
                 foreach (T item in items)
@@ -101,9 +85,22 @@ namespace QuaroTo.Custom_Classes
                     string values = string.Join(",", StringFactory.getClassProperties(item).Select(p => sqlLiteral(p.GetValue(item))));
                     sql.AppendLine($"INSERT INTO records ({columns}) VALUES ({values});");
                 }
-
-                string path = newFilePath(folder, "export", ".sql");
                 File.WriteAllText(path, sql.ToString(), new UTF8Encoding(false));
+            });
+        }
+
+        /// <summary>
+        /// Creates the folder if missing, has write fill a file name in it that is unique per
+        /// export (e.g. "export_20240501_101500_123.csv") and returns that path, or an empty string
+        /// when anything failed (the error is logged).
+        /// </summary>
+        internal static string writeFile(string folder, string prefix, string extension, Action<string> write)
+        {
+            try
+            {
+                Directory.CreateDirectory(folder);
+                string path = Path.Combine(folder, prefix + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff", CultureInfo.InvariantCulture) + extension);
+                write(path);
                 return path;
             }
             catch (Exception ex)
@@ -111,16 +108,6 @@ namespace QuaroTo.Custom_Classes
                 ExceptionLogger.LogError(ex, true);
                 return string.Empty;
             }
-        }
-
-        /// <summary>
-        /// Creates the folder if missing and returns a file name in it that is unique per export,
-        /// e.g. "export_20240501_101500_123.csv".
-        /// </summary>
-        internal static string newFilePath(string folder, string prefix, string extension)
-        {
-            Directory.CreateDirectory(folder);
-            return Path.Combine(folder, prefix + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff", CultureInfo.InvariantCulture) + extension);
         }
 
         /// <summary>

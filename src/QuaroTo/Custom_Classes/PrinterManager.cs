@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
-using System.Globalization;
 using System.IO;
 using PdfSharp.Drawing;
 using PdfSharp.Drawing.Layout;
@@ -35,12 +34,12 @@ namespace QuaroTo.Custom_Classes
 
         public string printPNG(string folder, Bitmap bmp, bool dispose)
         {
-            return saveImage(folder, bmp, ImageFormat.Png, ".png", dispose);
+            return saveCapture(folder, ".png", bmp, dispose, path => bmp.Save(path, ImageFormat.Png));
         }
 
         public string printJPEG(string folder, Bitmap bmp, bool dispose)
         {
-            return saveImage(folder, bmp, ImageFormat.Jpeg, ".jpg", dispose);
+            return saveCapture(folder, ".jpg", bmp, dispose, path => bmp.Save(path, ImageFormat.Jpeg));
         }
 
         /// <summary>
@@ -48,12 +47,11 @@ namespace QuaroTo.Custom_Classes
         /// </summary>
         public string printPDF(string folder, Bitmap bmp, string memo, bool dispose)
         {
-            try
+            return saveCapture(folder, ".pdf", bmp, dispose, path =>
             {
                 if (GlobalFontSettings.FontResolver == null)
                     GlobalFontSettings.FontResolver = new FontFileResolver();
 
-                string path = ExportHelper.newFilePath(folder, "capture", ".pdf");
                 using (PdfDocument document = new PdfDocument())
                 using (MemoryStream png = new MemoryStream())
                 {
@@ -75,18 +73,7 @@ namespace QuaroTo.Custom_Classes
                     }
                     document.Save(path);
                 }
-                return path;
-            }
-            catch (Exception ex)
-            {
-                ExceptionLogger.LogError(ex, true);
-                return string.Empty;
-            }
-            finally
-            {
-                if (dispose)
-                    bmp?.Dispose();
-            }
+            });
         }
 
         /// <summary>
@@ -122,18 +109,11 @@ namespace QuaroTo.Custom_Classes
             }
         }
 
-        private string saveImage(string folder, Bitmap bmp, ImageFormat format, string extension, bool dispose)
+        private string saveCapture(string folder, string extension, Bitmap bmp, bool dispose, Action<string> write)
         {
             try
             {
-                string path = ExportHelper.newFilePath(folder, "capture", extension);
-                bmp.Save(path, format);
-                return path;
-            }
-            catch (Exception ex)
-            {
-                ExceptionLogger.LogError(ex, true);
-                return string.Empty;
+                return ExportHelper.writeFile(folder, "capture", extension, write);
             }
             finally
             {
