@@ -42,14 +42,22 @@ namespace QuaroTo.Custom_Classes.ClientServer
         private void processorThread()
         {
             isTimedout = false;
-            // An empty queue ends the chain, and the next request() starts a new thread.
-            if (this.requestQueue.Count < 1) return;
+            // The queue and the processor are only checked and changed under its lock, so a
+            // request() cannot come between the empty check and the end of the chain.
+            lock (this.requestQueue)
+            {
+                // An empty queue ends the chain. The processor left here is unstarted, so the
+                // next request() starts it.
+                if (this.requestQueue.Count < 1) { this.processor = new Thread(processorThread); return; }
+                this.activePacket = this.requestQueue.Dequeue();
+            }
+            IPacket packet = this.activePacket;
+            Thread processor = Thread.CurrentThread;
             try
             {
-                this.activePacket = this.requestQueue.Dequeue();
                 byte[] buffer = this.activePacket.getRequest();
                 // Started before the write, so the time spent writing counts toward the timeout.
-                Thread timeout = new Thread(() => timeoutThread(activePacket.getTimeout()));
+                Thread timeout = new Thread(() => timeoutThread(packet, processor));
                 timeout.Start();
                 OBBENIAEnvironment.Instance.GetFormManager().GetConnectionDash().getSerialPort().Write(buffer, 0, buffer.Length);
                 try
@@ -88,6 +96,7 @@ namespace QuaroTo.Custom_Classes.ClientServer
             }
             
             // setup next request
+            lock (this.requestQueue)
             try
             {
                 // Each processor starts its successor so the queue keeps draining.
@@ -104,17 +113,21 @@ namespace QuaroTo.Custom_Classes.ClientServer
         }
 
         /// <summary>
-        /// On timeout: raise the flag, release the wait, abort the processor, then swap in a fresh
-        /// unsignalled handle so the next packet's wait starts clear of the Set made here.
+        /// On timeout of the packet that the given processor sends: raise the flag, swap in a fresh
+        /// unsignalled handle so the next packet's wait starts clear of the Set made here, release
+        /// the wait on the old one and abort that processor. Its successor, if it started one,
+        /// goes on.
         /// </summary>
-        private void timeoutThread(int timeoutDelay)
+        private void timeoutThread(IPacket packet, Thread processor)
         {
-            Thread.Sleep(timeoutDelay);
+            Thread.Sleep(packet.getTimeout());
             isTimedout = true;
-            this.waitHandle.Set();
-            this.processor.Abort(); 
+            AutoResetEvent handle = this.waitHandle;
             this.waitHandle = new AutoResetEvent(false);
-            this.activePacket.onTimeout();
+            handle.Set();
+            lock (this.requestQueue) processor.Abort(); 
+            packet.onTimeout();
+            lock (this.requestQueue)
             // Start a new processor only once the aborted one is no longer running or waiting.
             if (this.processor.ThreadState != ThreadState.Running && this.processor.ThreadState != ThreadState.WaitSleepJoin)
             {
@@ -126,12 +139,15 @@ namespace QuaroTo.Custom_Classes.ClientServer
 
         public void request(IPacket packet)
         {
-            this.requestQueue.Enqueue(packet);
-            // While a timeout is being handled, the start is left to timeoutThread.
-            if (this.processor.ThreadState != ThreadState.Running && this.processor.ThreadState != ThreadState.WaitSleepJoin && !isTimedout)
+            lock (this.requestQueue)
             {
-                this.processor = new Thread(processorThread);
-                this.processor.Start();
+                this.requestQueue.Enqueue(packet);
+                // While a timeout is being handled, the start is left to timeoutThread.
+                if (this.processor.ThreadState != ThreadState.Running && this.processor.ThreadState != ThreadState.WaitSleepJoin && !isTimedout)
+                {
+                    this.processor = new Thread(processorThread);
+                    this.processor.Start();
+                }
             }
         }
 

@@ -20,6 +20,7 @@ namespace QuaroTo.Custom_Classes.DeviceSetup
         private SerialPort port = new SerialPort();
         private string machineId = "";
         private string serialCode = "";
+        private int connection = 0;
 
         private ComboBox portBox = new ComboBox { Name = "port", Width = 250 };
         private ComboBox baudRateBox = new ComboBox { Width = 250 };
@@ -102,7 +103,8 @@ namespace QuaroTo.Custom_Classes.DeviceSetup
         private void onConnected()
         {
             status.Text = ApplicationLanguage.CONNECTED_STATUS;
-            new Thread(readPort) { IsBackground = true }.Start();
+            int reading = ++connection;
+            new Thread(() => readPort(reading)) { IsBackground = true }.Start();
 
             NotificationManager.Instance.SendInfoNotification(ApplicationLanguage.CONNECTION_SERIALID);
             OBBENIAEnvironment.Instance.getRequestHandler().request(new SerialCodePacket().setCallback(data =>
@@ -133,11 +135,11 @@ namespace QuaroTo.Custom_Classes.DeviceSetup
 
         /// <summary>
         /// Mono's SerialPort raises no DataReceived, so waiting bytes are handed to the request
-        /// handler from here until the port closes.
+        /// handler from here until the port closes, or is opened again for a later connection.
         /// </summary>
-        private void readPort()
+        private void readPort(int reading)
         {
-            while (port.IsOpen)
+            while (port.IsOpen && reading == connection)
             {
                 try
                 {
