@@ -66,25 +66,68 @@ namespace GalroNex.Tests
             }
         }
 
+        private readonly RecordsDash records = TestApp.Form.GetRecordsManager();
+
+        /// <summary>
+        /// Connects to the device and presses Synchronize; true once the button is enabled again
+        /// with the given number of sessions listed.
+        /// </summary>
+        private bool synchronize(Device device, int listed)
+        {
+            TestApp.Connect(device.Link);
+            Assert.True(TestApp.WaitFor(() => dash.getConnectedMachineId() == machineId));
+            TestApp.Ui(() =>
+            {
+                TestApp.Find<Button>(TestApp.Form, "overview").PerformClick();
+                TestApp.Find<Button>(records, "requestFromMachine").PerformClick();
+            });
+            return TestApp.WaitFor(() => TestApp.Find<Button>(records, "requestFromMachine").Enabled && machineList().Items.Count == listed);
+        }
+
+        private ListView machineList()
+        {
+            return TestApp.Find<ListView>(records, "machine_list");
+        }
+
+        private IDictionary sessions()
+        {
+            return (IDictionary)typeof(RecordsDash).GetField("sessionBySessionId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(records);
+        }
+
         [Fact]
         public void SynchronizeListsTheDeviceSessions()
         {
             using (Device device = startDevice())
             {
-                TestApp.Connect(device.Link);
-                Assert.True(TestApp.WaitFor(() => dash.getConnectedMachineId() == machineId));
-                RecordsDash records = TestApp.Form.GetRecordsManager();
-                ListView machineList = TestApp.Find<ListView>(records, "machine_list");
+                Assert.True(synchronize(device, 2));
+                Assert.Equal(new[] { "05/03/2024 10:30 (5)", "06/03/2024 08:00 (10)" }, TestApp.Ui(() => machineList().Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
+                Assert.Equal(2, ((SessionInformation)sessions()[1]).EndPage);
+            }
+        }
+
+        [Fact]
+        public void SynchronizeGoesOnPastASessionWithoutAPageNumber()
+        {
+            // 101 sessions, the interval of each being its number; session 1 answers no number.
+            string stored = string.Join(",", Enumerable.Range(1, 101).Select(i => "{\"start\": \"2024-03-05 10:30:00\", \"interval\": " + i + ", \"temps\": []}"));
+            using (Device device = new Device("{\"id\": \"" + machineId + "\", \"replies\": {\"LS1\": \"none\"}, \"sessions\": [" + stored + "]}"))
+            {
+                Assert.True(synchronize(device, 100));
+                // Each row opens the session it shows.
                 TestApp.Ui(() =>
                 {
-                    TestApp.Find<Button>(TestApp.Form, "overview").PerformClick();
-                    TestApp.Find<Button>(records, "requestFromMachine").PerformClick();
+                    foreach (ListViewItem item in machineList().Items)
+                        Assert.Equal("05/03/2024 10:30 (" + item.Tag + ")", item.Text);
                 });
-                Assert.True(TestApp.WaitFor(() => TestApp.Find<Button>(records, "requestFromMachine").Enabled && machineList.Items.Count == 2));
-                Assert.Equal(new[] { "05/03/2024 10:30 (5)", "06/03/2024 08:00 (10)" }, TestApp.Ui(() => machineList.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
-                var sessions = (IDictionary)typeof(RecordsDash).GetField("sessionBySessionId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(records);
-                Assert.Equal(2, ((SessionInformation)sessions[1]).EndPage);
+                Assert.Equal(101, TestApp.Find<ProgressBar>(records, "synchronizeProgressBar").Maximum);
             }
+        }
+
+        [Fact]
+        public void SynchronizeEndsWhenTheDeviceGivesNoSessionCount()
+        {
+            using (Device device = new Device("{\"id\": \"" + machineId + "\", \"replies\": {\"LS\": null}}"))
+                Assert.True(synchronize(device, 0));
         }
 
         [Fact]

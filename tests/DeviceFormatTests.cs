@@ -74,6 +74,24 @@ namespace GalroNex.Tests
         }
 
         [Fact]
+        public void PageRepliesCompleteOnlyOnTheirClosingNewline()
+        {
+            byte[] data = parse(new GetStartPagePacket(), new AutoResetEvent(false), new ManualResetEvent(false),
+                Encoding.ASCII.GetBytes("1"), Encoding.ASCII.GetBytes("2"), Encoding.ASCII.GetBytes("0\n"));
+            Assert.Equal("120\n", Encoding.ASCII.GetString(data));
+
+            // RecordPacket waits the same way, and rejects a reply that is no number.
+            AutoResetEvent handle = new AutoResetEvent(false);
+            IPacket split = new RecordPacket();
+            split.setData(1);
+            split.parse(Encoding.ASCII.GetBytes("5"), ref handle);
+            IPacket text = new RecordPacket();
+            text.setData(1);
+            text.parse(Encoding.ASCII.GetBytes("page\n"), ref handle);
+            Assert.False(handle.WaitOne(0));
+        }
+
+        [Fact]
         public void UpdateRtcPacketSendsTheDateAsTwoDigitFields()
         {
             UpdateRTCPacket packet = new UpdateRTCPacket();
@@ -92,6 +110,8 @@ namespace GalroNex.Tests
         {
             string nl = Environment.NewLine;
             Assert.Equal("abcd" + nl + "ef" + nl + "ghi", StringFactory.SplitOnWholeScentens("abcd ef ghi", 4));
+            // No line passes the width, joining spaces counted, also where a long word is cut.
+            Assert.Equal("ab" + nl + "cde f" + nl + "ghijk" + nl + "l", StringFactory.SplitOnWholeScentens("ab cde fghijkl", 5));
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using GalroNex.Designs.UserControls;
+using QuaroTo.Custom_Classes.Other;
 using QuaroTo.Custom_Classes.SQL;
 using QuaroTo.Custom_Classes.SQL.Serializable;
 using Xunit;
@@ -38,6 +40,33 @@ namespace GalroNex.Tests
                 TestApp.Ui(() => TestApp.Find<Button>(records, "button1").PerformClick());
             }
             Assert.False(TestApp.Ui(() => records.DatabaseListContainsId(later)));
+        }
+
+        [Fact]
+        public void SearchTableRowsKeepTheirButtonsAfterDeletes()
+        {
+            TestApp.Ui(() =>
+            {
+                TestApp.Find<Button>(TestApp.Form, "overview").PerformClick();
+                Panel panel = TestApp.Form.GetRecordsManager().getPanel();
+                CustListView list = new CustListView { View = View.Details };
+                panel.Controls.Add(list);
+                DynamicSearchTable<string> table = new DynamicSearchTable<string>(GetterType.Database);
+                try
+                {
+                    foreach (string key in new[] { "1", "2", "3" })
+                        table.InsertRow(key, key, ref list, key);
+                    table.DeleteRow("1", ref list);
+                    table.DeleteRow("2", ref list);
+                    // The view (0) and delete (1) buttons of the row left.
+                    Assert.Equal(new[] { "0:3:Database", "1:3:Database" }, panel.Controls.OfType<PictureBox>().Select(p => p.Text).OrderBy(t => t));
+                }
+                finally
+                {
+                    table.DeleteAll(ref list);
+                    panel.Controls.Remove(list);
+                }
+            });
         }
     }
 }

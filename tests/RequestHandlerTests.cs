@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using GalroNex.Custom_Classes;
 using QuaroTo.Custom_Classes;
@@ -44,6 +45,16 @@ namespace GalroNex.Tests
 
                 Assert.True(TestApp.WaitFor(() => { lock (answers) return answers.Count == 4; }));
                 Assert.Equal(new[] { "ID " + id, "timeout", "SC SN-" + id, "TV 21.500" }, answers);
+
+                // A chunk that comes while no packet waits (here a machine id asked past the
+                // handler) is dropped, so the next packets still get their own replies.
+                TestApp.Form.GetConnectionDash().getSerialPort().Write("ID\n");
+                Thread.Sleep(300);
+                lock (answers) answers.Clear();
+                handler.request(new SerialCodePacket().setCallback(note("SC")));
+                handler.request(new LiveDataPacket().setCallback(note("TV")));
+                Assert.True(TestApp.WaitFor(() => { lock (answers) return answers.Count == 2; }));
+                Assert.Equal(new[] { "SC SN-" + id, "TV 21.500" }, answers);
 
                 TestApp.Ui(() => TestApp.Find<Button>(TestApp.Form.GetConnectionDash(), "disconnect").PerformClick());
             }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Security.Cryptography;
 using System.Windows.Forms;
 using GalroNex.Designs.UserControls;
 using QuaroTo.Custom_Classes;
@@ -87,6 +89,22 @@ namespace GalroNex.Tests
                 new SettingsDash();
                 Assert.True(PasswordManager.login("second secret"));
                 Assert.False(PasswordManager.login("first secret"));
+
+                // The factory code (a known one for this test) opens only while no custom
+                // password is set.
+                FieldInfo factory = typeof(PasswordManager).GetField("factoryPassword", BindingFlags.NonPublic | BindingFlags.Static);
+                object factoryHash = factory.GetValue(null);
+                factory.SetValue(null, PasswordManager.GetHash(SHA256.Create(), "factory code"));
+                try
+                {
+                    Assert.False(PasswordManager.login("factory code"));
+                    PasswordManager.LoadPassword("");
+                    Assert.True(PasswordManager.login("factory code"));
+                }
+                finally
+                {
+                    factory.SetValue(null, factoryHash);
+                }
             });
         }
     }

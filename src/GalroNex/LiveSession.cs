@@ -113,6 +113,8 @@ namespace GalroNex
             int nWidthEllipse, // width of ellipse
             int nHeightEllipse // height of ellipse
         );
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
         /// <summary>
         /// The region is built from the panel's size at call time, so a later resize keeps the old
         /// outline. Size is used as both ellipse width and height.
@@ -120,7 +122,12 @@ namespace GalroNex
         private void RoundCorners(Panel Panel, int Size)
         {
             if (Panel != null)
-                Panel.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Panel.Width, Panel.Height, Size, Size));
+            {
+                // FromHrgn takes a copy of the region, so the handle is freed here.
+                IntPtr region = CreateRoundRectRgn(0, 0, Panel.Width, Panel.Height, Size, Size);
+                Panel.Region = Region.FromHrgn(region);
+                DeleteObject(region);
+            }
         }
         private int timeouts = 0;
         private void initializeChart()
@@ -455,13 +462,13 @@ namespace GalroNex
 
                 Logger.Debug("Session has stopped!");
                 // Update Reporters
-                Task.Delay(1000).ContinueWith(x =>
+                Task.Delay(1000).ContinueWith(x => this.Invoke(new Action(() =>
                 {
                     // One second after stopping, the view returns to the full run and the zoomed
-                    // stats are refreshed.
+                    // stats are refreshed on the UI thread, which owns the chart values.
                     _dataModel.loadReporter.Report(new int[] { 0, _dataModel.dataCollection.Count() - 1 });
                     updateZoomed();
-                });
+                })));
             }
             else
                 Logger.Error("Can't stop the live session. Try again later.");
@@ -476,12 +483,14 @@ namespace GalroNex
 
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            // When disconnected, each tick alerts and adds no sample.
+            // When disconnected, each tick alerts and adds a NaN sample, so index × interval stays
+            // the elapsed time.
             if (SerialDataProcessor.GetInstance().isConnected)
                 requestLiveData();
             else
             {
                 NotificationManager.Instance.SendAlertNotification(ApplicationLanguage.LIVE_SESSION_DISCONNECTED_WHILE_RUNNING);
+                AddTemperature(float.NaN);
             }
             // Stops automatically once StopTime, set 24 h after start, is reached.
             if (DateTime.Now >= StopTime) StopScheduler();
@@ -1503,6 +1512,8 @@ namespace GalroNex
             graph2.CopyFromScreen(OBBENIAEnvironment.Instance.GetFormManager().Location.X + OBBENIAEnvironment.Instance.GetFormManager().getContentPanel().Location.X,
                                   OBBENIAEnvironment.Instance.GetFormManager().Location.Y + OBBENIAEnvironment.Instance.GetFormManager().getContentPanel().Location.Y,
                                   0, 0, size);
+            graph2.Dispose();
+            graph1.Dispose();
             return image1;
         }
 

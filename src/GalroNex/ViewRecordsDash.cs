@@ -110,7 +110,12 @@ namespace GalroNex
         private void RoundCorners(Panel Panel, int Size)
         {
             if (Panel != null)
-                Panel.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Panel.Width, Panel.Height, Size, Size));
+            {
+                // FromHrgn takes a copy of the region, so the handle is freed here.
+                IntPtr region = CreateRoundRectRgn(0, 0, Panel.Width, Panel.Height, Size, Size);
+                Panel.Region = Region.FromHrgn(region);
+                DeleteObject(region);
+            }
         }
 
         [DllImport("Gdi32.dll", EntryPoint = "CreateRoundRectRgn")]
@@ -123,6 +128,8 @@ namespace GalroNex
             int nWidthEllipse,
             int nHeightEllipse
         );
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Runs off the UI thread, since every control access goes through Invoke, and blocks on
@@ -249,6 +256,8 @@ namespace GalroNex
                 {
                     Logger.Warn("Timedout after loading page ", page.ToString(), "(" + info.StartPage + " -> " + info.EndPage + ")");
                     Logger.Warn("Page content: ", StringFactory.ByteArrayToString(data));
+                    // The loop goes on with the next page, and Stop is checked again.
+                    GotPage.Set();
                 });
 
                 // Each page costs at least 160 + 60 + 60 ms plus the round trip, so 100 pages take
@@ -414,9 +423,13 @@ namespace GalroNex
                 // Create a information serializable object
                 MeasurementInformation info = new MeasurementInformation(_info.Id, Convert.ToInt32(interval.Text), Softwareversion.Text, memoField.Text, StartTime, _dataModel.dataCollection, comboBox1.Text, serialCode.Text);
 
-                // Delete data with the corresponding ID
+                // Delete data with the corresponding ID, keeping it to put back if the insert fails
+                MeasurementInformation stored = null;
                 if (!created_new_record)
+                {
+                    stored = SQLiteAcces<MeasurementInformation>.Instance.LoadDataForId(_info.Id);
                     SQLiteAcces<MeasurementInformation>.Instance.DeleteDataForId(_info.Id);
+                }
 
 
                 // Insert data with the corresponding ID
@@ -442,6 +455,8 @@ namespace GalroNex
                 } 
                 else
                 {
+                    if (stored != null)
+                        SQLiteAcces<MeasurementInformation>.Instance.InsertData(stored);
                     NotificationManager.Instance.SendAlertNotification(ApplicationLanguage.SESSION_SAVE_FAILED);
                 }
             }
@@ -843,6 +858,8 @@ namespace GalroNex
             Bitmap memoryImage = new Bitmap(size.Width, size.Height, graphics);
             Graphics memoryGraphics = Graphics.FromImage(memoryImage);
             memoryGraphics.CopyFromScreen(OBBENIAEnvironment.Instance.GetFormManager().Location.X + OBBENIAEnvironment.Instance.GetFormManager().getContentPanel().Location.X, OBBENIAEnvironment.Instance.GetFormManager().Location.Y + OBBENIAEnvironment.Instance.GetFormManager().getContentPanel().Location.Y, 0, 0, size);
+            memoryGraphics.Dispose();
+            graphics.Dispose();
             return memoryImage;
         }
         #endregion CHART
@@ -864,8 +881,8 @@ namespace GalroNex
 
             // Cleared manual positioning makes time-window changes anchor at the right edge again.
             _allowUpdate = true;
-            // Deferred on a pool thread; updateZoomed marshals each label write itself.
-            Task.Delay(200).ContinueWith(x => { updateZoomed(); });
+            // Deferred, then run on the UI thread, which owns the chart values.
+            Task.Delay(200).ContinueWith(x => Invoke(new Action(updateZoomed)));
             resetBtn.Enabled = false;
         }
 

@@ -2,7 +2,8 @@
 # Stand-in for the physical temperature-measuring device on the serial port.
 # Opens a pseudo-terminal, links its slave side at LINK and answers the device
 # protocol until killed. Machine id, serial code, live temperatures and stored
-# sessions come from the JSON file given on the command line (see sessions.json).
+# sessions come from the JSON file given on the command line (see sessions.json);
+# its optional "replies" map overrides the reply to a request (null: none).
 #
 #   usage: python3 device.py LINK SESSIONSFILE
 #
@@ -64,9 +65,14 @@ class Device:
         self.live_next = 0
         self.mem, self.starts = build_memory(conf.get("sessions", []))
         self.clock_offset = datetime.timedelta(0)
+        # Request -> reply text (a newline is added), or None for no reply.
+        self.replies = conf.get("replies", {})
 
     def answer(self, req):
         """Reply bytes for one request line, or None for no reply."""
+        if req in self.replies:
+            reply = self.replies[req]
+            return None if reply is None else (reply + "\n").encode()
         if req == "ID":
             return (self.ident + "\n").encode()
         if req == "SC":

@@ -1,6 +1,7 @@
 /* Stand-in for Windows' Gdi32.dll under Mono: provides CreateRoundRectRgn,
- * which the program P/Invokes and hands to System.Drawing.Region.FromHrgn.
- * Under Mono, FromHrgn takes a libgdiplus GpRegion pointer, so this returns a
+ * which the program P/Invokes and hands to System.Drawing.Region.FromHrgn,
+ * and DeleteObject, which frees that region afterwards.
+ * Under Mono, FromHrgn copies a libgdiplus GpRegion pointer, so this returns a
  * libgdiplus region. It is a plain rectangle: the corners are NOT rounded
  * (wEllipse and hEllipse are ignored). Returns NULL on failure.
  *   build: cc -shared -fPIC -O2 -o libGdi32.so gdi32.c -ldl
@@ -19,6 +20,15 @@ typedef struct {   /* libgdiplus' GdiplusStartupInput */
 typedef int (*create_rect_fn)(const GpRect *rect, GpRegion **region);
 typedef int (*startup_fn)(unsigned long *token, const StartupInput *in,
                           void *out);
+typedef int (*delete_fn)(GpRegion *region);
+
+/* Mono's System.Drawing has normally loaded libgdiplus already, so dlopen
+ * just finds it (under either name). */
+static void *gdiplus(void)
+{
+    void *h = dlopen("libgdiplus.so.0", RTLD_LAZY);
+    return h ? h : dlopen("libgdiplus.so", RTLD_LAZY);
+}
 
 void *CreateRoundRectRgn(int left, int top, int right, int bottom,
                          int wEllipse, int hEllipse)
@@ -32,11 +42,7 @@ void *CreateRoundRectRgn(int left, int top, int right, int bottom,
     (void)hEllipse;
 
     if (!create) {
-        /* Mono's System.Drawing has normally loaded libgdiplus already, so
-         * dlopen just finds it (under either name). */
-        void *h = dlopen("libgdiplus.so.0", RTLD_LAZY);
-        if (!h)
-            h = dlopen("libgdiplus.so", RTLD_LAZY);
+        void *h = gdiplus();
         if (!h)
             return NULL;
         create = (create_rect_fn)dlsym(h, "GdipCreateRegionRectI");
@@ -58,4 +64,15 @@ void *CreateRoundRectRgn(int left, int top, int right, int bottom,
             status = create(&r, &region);
     }
     return status == 0 ? region : NULL;   /* 0 is GDI+ Ok */
+}
+
+/* Frees a region made by CreateRoundRectRgn; nonzero on success. */
+int DeleteObject(void *object)
+{
+    static delete_fn del;
+    void *h;
+
+    if (!del && (h = gdiplus()))
+        del = (delete_fn)dlsym(h, "GdipDeleteRegion");
+    return del && object && del(object) == 0;
 }

@@ -9,7 +9,7 @@ namespace QuaroTo.Custom_Classes
         #region vars
 
         /// <summary>
-        /// Lowercase hex SHA-256 of the factory code. Login accepts it even after a custom password
+        /// Lowercase hex SHA-256 of the factory code. Login accepts it only while no custom password
         /// is set.
         /// </summary>
         private static string factoryPassword = "314ad4407c22bb23ef11ff0cd7fc957bde17f960807a2c73b09d3c25fce1031f";
@@ -47,14 +47,9 @@ namespace QuaroTo.Custom_Classes
         {
             using (SHA256 sha256 = SHA256.Create())
             {
-                // && binds tighter than ||, so this reads (custom hash matches and a custom hash
-                // is set) or factory hash matches. The factory hash is always accepted, and a
-                // blank or one-character custom value never matches.
-                if (
-                    VerifyHash(sha256, enteredCode, customPassword) &&
-                    customPassword.Trim().Length > 1 ||
-                    VerifyHash(sha256, enteredCode, factoryPassword)
-                    )
+                // GetHash gives the custom hash once one is set, else the factory hash, so a
+                // custom password replaces the factory code.
+                if (VerifyHash(sha256, enteredCode, GetHash()))
                 {
                     loggedin = true;
                     return true;

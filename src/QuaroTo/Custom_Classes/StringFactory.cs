@@ -64,8 +64,10 @@ namespace QuaroTo.Custom_Classes
                     string tmp = item;
                     while (tmp.Length > maxLineLength)
                     {
-                        int m = maxLineLength - line.Length;
-                        line = string.Join(" ", new string[2] { line, tmp.Substring(0, m) });
+                        // The piece fills what the line has left after its joining space; a full
+                        // line goes out as it is.
+                        int m = line.Length > 0 ? Math.Max(maxLineLength - line.Length - 1, 0) : maxLineLength;
+                        line = line.Length > 0 && m > 0 ? string.Join(" ", new string[2] { line, tmp.Substring(0, m) }) : line + tmp.Substring(0, m);
                         Retruns.AppendLine(line);
                         tmp = tmp.Substring(m);
                         line = string.Empty;
@@ -74,8 +76,8 @@ namespace QuaroTo.Custom_Classes
                 }
                 else
                 {
-                    // The width check leaves out the single joining space.
-                    if (line.Length + item.Length > maxLineLength)
+                    // The width check counts the single joining space.
+                    if (line.Length > 0 && line.Length + 1 + item.Length > maxLineLength)
                     {
                         Retruns.AppendLine(line);
                         line = string.Empty;

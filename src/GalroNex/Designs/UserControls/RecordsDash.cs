@@ -32,19 +32,31 @@ namespace GalroNex.Designs.UserControls
             int nWidthEllipse, // height of ellipse
             int nHeightEllipse // width of ellipse
         );
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
          
         private void RoundCorners(Panel Panel, int Size)
         {
             // The region is built from the panel's current size, so it does not follow later
             // resizes. That is why it is applied in the Load handler, after layout.
             if (Panel != null)
-                Panel.Region = System.Drawing.Region.FromHrgn(CreateRoundRectRgn(0, 0, Panel.Width, Panel.Height, Size, Size));
+            {
+                // FromHrgn takes a copy of the region, so the handle is freed here.
+                IntPtr region = CreateRoundRectRgn(0, 0, Panel.Width, Panel.Height, Size, Size);
+                Panel.Region = System.Drawing.Region.FromHrgn(region);
+                DeleteObject(region);
+            }
         }
         private void RoundCorners(Button Button, int Size)
         {
 
             if (Button != null)
-                Button.Region = System.Drawing.Region.FromHrgn(CreateRoundRectRgn(0, 0, Button.Width, Button.Height, Size, Size));
+            {
+                // FromHrgn takes a copy of the region, so the handle is freed here.
+                IntPtr region = CreateRoundRectRgn(0, 0, Button.Width, Button.Height, Size, Size);
+                Button.Region = System.Drawing.Region.FromHrgn(region);
+                DeleteObject(region);
+            }
         }
         private ListViewColumnSorter lvwColumnSorterDatabase;
         List<int> SelectedItems = new List<int>();
@@ -447,9 +459,9 @@ namespace GalroNex.Designs.UserControls
 
         private void requestFromMachine_Click(object sender, EventArgs e)
         {
-            // This is re-enabled only by the clock request's error or timeout callbacks or at the
-            // end of the session load. That prevents overlapping runs that would share
-            // sessionBySessionId.
+            // This is re-enabled only by the clock or count request's error or timeout callbacks, a
+            // count that is no number, or at the end of the session load. That prevents overlapping
+            // runs that would share sessionBySessionId.
             this.requestFromMachine.Enabled = false;
             Task.Run(() => lol());
         }
@@ -457,11 +469,12 @@ namespace GalroNex.Designs.UserControls
         {
             if (this.machine_list.SelectedItems.Count < 1)
                 return;
-            int id = this.machine_list.SelectedItems[0].Index;
+            // Each row holds its session's number, which stays right when an earlier session failed
+            // to load and has no row.
+            int id = (int)this.machine_list.SelectedItems[0].Tag;
 
             SessionInformation sessionInfo;
-            // List rows are 0-based and session keys start at 1, so row 0 is session 1.
-            this.sessionBySessionId.TryGetValue((id+1), out sessionInfo);
+            this.sessionBySessionId.TryGetValue(id, out sessionInfo);
             if (sessionInfo == null)
             {
                 Logger.Debug("Selected item not found for id: " + id);
@@ -501,6 +514,12 @@ namespace GalroNex.Designs.UserControls
             }));
 
 
+            // Ends a run that cannot go on: the button is enabled again and the wait cursor cleared.
+            Action<byte[]> endSynchronize = d => this.requestFromMachine.Invoke(new MethodInvoker(() => {
+                this.requestFromMachine.Enabled = true;
+                Application.UseWaitCursor = false;
+            }));
+
             IPacket rtcPacket = new UpdateRTCPacket();
             Logger.Info("RTC Update: " + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
             rtcPacket.setData(new object[] { DateTime.Now, OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().getRtcFormat() });
@@ -510,11 +529,28 @@ namespace GalroNex.Designs.UserControls
                 request.setCallback(delegate (byte[] data)
                 {
                     
-                    // The reply must be plain decimal text, or int.Parse throws inside the
-                    // callback. A count of 0 skips the loop, and the list is left empty.
-                    int sessionsToLoad = int.Parse(Encoding.UTF8.GetString(data));
+                    // A reply that is not plain decimal text ends the run. A count of 0 skips the
+                    // loop, and the list is left empty.
+                    int sessionsToLoad;
+                    if (!int.TryParse(Encoding.UTF8.GetString(data), out sessionsToLoad))
+                    {
+                        endSynchronize(data);
+                        return;
+                    }
                     NotificationManager.Instance.SendInfoNotification(String.Format(ApplicationLanguage.OVERVIEW_SESSIONS_START, sessionsToLoad, OBBENIAEnvironment.Instance.GetFormManager().GetConnectionDash().getConnectedMachineId()));
                     AutoResetEvent GotHeader = new AutoResetEvent(false);
+                    // A session whose start page or header does not come, or whose start page is
+                    // no number, releases the wait; the remaining sessions are still requested.
+                    Action<byte[]> sessionFailed = delegate (byte[] d)
+                    {
+                        terminate = true;
+                        GotHeader.Set();
+                        NotificationManager.Instance.SendAlertNotification(ApplicationLanguage.OVERVIEW_SESSION_REQUEST_FAILED);
+                    };
+                    this.synchronizeProgressBar.Invoke(new MethodInvoker(() =>
+                    {
+                        this.synchronizeProgressBar.Maximum = sessionsToLoad;
+                    }));
                     // Sessions are numbered from 1, and those numbers are the dictionary keys used
                     // by machine_list_SelectedIndexChanged.
                     for (int i = 1; i <= sessionsToLoad; i++)
@@ -530,7 +566,11 @@ namespace GalroNex.Designs.UserControls
                         pageStartQuery.setCallback(delegate (byte[] packet_data)
                         {
                             string input = System.Text.Encoding.UTF8.GetString(packet_data).Replace("\n", "");
-                            startPage = Convert.ToInt32(input);
+                            if (!int.TryParse(input, out startPage))
+                            {
+                                sessionFailed(packet_data);
+                                return;
+                            }
 
                             IPacket headerInfoPacket = new GetPagePacket();
                             headerInfoPacket.setData(new object[] { startPage });
@@ -572,26 +612,16 @@ namespace GalroNex.Designs.UserControls
                                 this.sessionBySessionId.Add(i, session);
                                 GotHeader.Set();
                             });
-                            headerInfoPacket.setTimeoutCallback(delegate (byte[] d) 
-                            {
-                                terminate = true;
-                                GotHeader.Set();
-                                NotificationManager.Instance.SendAlertNotification(ApplicationLanguage.OVERVIEW_SESSION_REQUEST_FAILED);
-                            });
+                            headerInfoPacket.setTimeoutCallback(sessionFailed);
                             Thread.Sleep(15);
                             OBBENIAEnvironment.Instance.getRequestHandler().request(headerInfoPacket);
                         });
-                        pageStartQuery.setTimeoutCallback(delegate (byte[] d)
-                        {
-                            terminate = true;
-                            GotHeader.Set();
-                            NotificationManager.Instance.SendAlertNotification(ApplicationLanguage.OVERVIEW_SESSION_REQUEST_FAILED);
-                        });
+                        pageStartQuery.setTimeoutCallback(sessionFailed);
                         OBBENIAEnvironment.Instance.getRequestHandler().request(pageStartQuery);
-                        // This blocks the worker until a header arrives or either request times
-                        // out. Both timeout callbacks call Set, so a lost reply cannot hang the
-                        // loop. Setting terminate does not end the loop; the remaining sessions
-                        // are still requested.
+                        // This blocks the worker until a header arrives or either request fails.
+                        // sessionFailed calls Set, so a lost reply cannot hang the loop. Setting
+                        // terminate does not end the loop; the remaining sessions are still
+                        // requested.
                         GotHeader.WaitOne();
                         this.synchronizeProgressBar.Invoke(new MethodInvoker(() =>
                         {
@@ -612,6 +642,7 @@ namespace GalroNex.Designs.UserControls
                     {
                         ListViewItem item = new ListViewItem();
                         item.Text = session.DateAndTime.ToString("dd/MM/yyyy HH:mm") + " (" + session.Interval + ")";
+                        item.Tag = session.Id;
                         this.machine_list.Invoke(new MethodInvoker(() =>
                         {
                             this.machine_list.Items.Add(item);
@@ -623,19 +654,15 @@ namespace GalroNex.Designs.UserControls
                     }));
                     Application.UseWaitCursor = false;
                 });
+                request.setErrorCallback(endSynchronize);
+                request.setTimeoutCallback(endSynchronize);
                 OBBENIAEnvironment.Instance.getRequestHandler().request(request);
             });
-            // The error and timeout paths of the clock request re-enable the button and clear the
-            // wait cursor. Otherwise the button would stay disabled after
+            // The error and timeout paths of the clock and count requests re-enable the button and
+            // clear the wait cursor. Otherwise the button would stay disabled after
             // requestFromMachine_Click.
-            rtcPacket.setErrorCallback(d => this.requestFromMachine.Invoke(new MethodInvoker(() => {
-                this.requestFromMachine.Enabled = true;
-                Application.UseWaitCursor = false;
-            })));
-            rtcPacket.setTimeoutCallback(d => this.requestFromMachine.Invoke(new MethodInvoker(() => {
-                this.requestFromMachine.Enabled = true;
-                Application.UseWaitCursor = false;
-            })));
+            rtcPacket.setErrorCallback(endSynchronize);
+            rtcPacket.setTimeoutCallback(endSynchronize);
             OBBENIAEnvironment.Instance.getRequestHandler().request(rtcPacket);
         }
 
@@ -660,10 +687,10 @@ namespace GalroNex.Designs.UserControls
         }
         private void fixUpAndDownTags(int index)
         {
-            // Columns are laid out left to right from the list's origin, shifted by the horizontal
-            // scroll. Each arrow sits 12 px left of its column's right edge. Widths 32 and 50 put
-            // the arrows of the second column at x + 82 - 12 = x + 70.
-            int xcoord = dbRecordsList.Location.X - databaseScrollOffset;
+            // Columns are laid out left to right from the list's origin in this view, shifted by the
+            // horizontal scroll. Each arrow sits 12 px left of its column's right edge. Widths 32
+            // and 50 put the arrows of the second column at x + 82 - 12 = x + 70.
+            int xcoord = BasePanel_0.Location.X + dbRecordsList.Location.X - databaseScrollOffset;
 
             foreach (ColumnHeader header in dbRecordsList.Columns)
             {
@@ -672,10 +699,10 @@ namespace GalroNex.Designs.UserControls
                 // the correct x.
                 if (header.Index < index) continue;
 
-                Control[] up = BasePanel_0.Controls.Find("UP" + header.Index, false);
-                Control[] down = BasePanel_0.Controls.Find("DOWN" + header.Index, false);
+                Control[] up = Controls.Find("UP" + header.Index, false);
+                Control[] down = Controls.Find("DOWN" + header.Index, false);
                 // Exactly one UP and one DOWN control with this column's index must exist in
-                // BasePanel_0. Otherwise this column's arrows are left where they are.
+                // this view. Otherwise this column's arrows are left where they are.
                 if (up.Length < 1 || up.Length > 1 || down.Length < 1 || down.Length > 1)
                     continue; // Something went wrong
 

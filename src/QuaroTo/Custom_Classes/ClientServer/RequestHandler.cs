@@ -55,7 +55,9 @@ namespace QuaroTo.Custom_Classes.ClientServer
             Thread processor = Thread.CurrentThread;
             try
             {
-                byte[] buffer = this.activePacket.getRequest();
+                byte[] buffer = packet.getRequest();
+                // A Set left by an earlier packet's late reply must not end this packet's wait.
+                this.waitHandle.Reset();
                 // Started before the write, so the time spent writing counts toward the timeout.
                 Thread timeout = new Thread(() => timeoutThread(packet, processor));
                 timeout.Start();
@@ -63,6 +65,8 @@ namespace QuaroTo.Custom_Classes.ClientServer
                 try
                 {
                     this.waitHandle.WaitOne();
+                    // Done: chunks that come after it are not handed to it.
+                    lock (this.requestQueue) if (this.activePacket == packet) this.activePacket = null;
                     // After a normal finish, the timeout thread is aborted so it cannot fire
                     // during a later packet.
                     if(!isTimedout) timeout.Abort();
@@ -73,24 +77,24 @@ namespace QuaroTo.Custom_Classes.ClientServer
             catch (ThreadAbortException) { }
             catch (System.InvalidOperationException ex) 
             {
-                this.activePacket.onError(ex);
+                packet.onError(ex);
                 NotificationManager.Instance.SendErrorNotification(ex.Message.ToString());
             }
             catch (System.IO.IOException ex)
             {
-                this.activePacket.onError(ex);
+                packet.onError(ex);
                 ExceptionLogger.LogError(ex);
                 NotificationManager.Instance.SendErrorNotification(ex.Message.ToString());
             }
             catch (UnauthorizedAccessException ex)
             {
-                this.activePacket.onError(ex);
+                packet.onError(ex);
                 ExceptionLogger.LogError(ex);
                 NotificationManager.Instance.SendErrorNotification(ex.Message.ToString());
             }
             catch (Exception ex)
             {
-                this.activePacket.onError(ex);
+                packet.onError(ex);
                 ExceptionLogger.LogError(ex);
                 NotificationManager.Instance.SendErrorNotification(ApplicationLanguage.REQUESTHANDLER_PACKET_FAILED);
             }
@@ -122,6 +126,7 @@ namespace QuaroTo.Custom_Classes.ClientServer
         {
             Thread.Sleep(packet.getTimeout());
             isTimedout = true;
+            lock (this.requestQueue) if (this.activePacket == packet) this.activePacket = null;
             AutoResetEvent handle = this.waitHandle;
             this.waitHandle = new AutoResetEvent(false);
             handle.Set();
@@ -153,8 +158,9 @@ namespace QuaroTo.Custom_Classes.ClientServer
 
         /// <summary>
         /// Reads everything buffered and hands it to the active packet. One reply may span several
-        /// calls, so packets gather chunks themselves. The handle is passed by ref so the packet
-        /// sets the current one.
+        /// calls, so packets gather chunks themselves. Bytes that come while no packet waits (after
+        /// a reply or a timeout) are dropped. The handle is passed by ref so the packet sets the
+        /// current one.
         /// </summary>
         public void received(ref SerialPort port)
         {
@@ -162,8 +168,10 @@ namespace QuaroTo.Custom_Classes.ClientServer
             this.data = new byte[bytesLength];
             port.Read(this.data, 0, bytesLength);
 
-            Logger.Debug("["+ activePacket.getHeader() +"]");
-            activePacket.parse(data, ref waitHandle);
+            IPacket packet = activePacket;
+            if (packet == null) return;
+            Logger.Debug("["+ packet.getHeader() +"]");
+            packet.parse(data, ref waitHandle);
         }
 
     }

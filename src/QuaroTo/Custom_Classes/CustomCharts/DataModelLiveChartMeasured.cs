@@ -101,6 +101,15 @@ namespace QuaroTo.Custom_Classes.CustomCharts
                 XStaticMax = dataCollection.Count - 1;
                 XStaticMin = 0;
 
+                // A reversed range is swapped first, so the bounds below are clamped and published
+                // in order.
+                if (min > max)
+                {
+                    int temp = max;
+                    max = min;
+                    min = temp;
+                }
+
                 if (max >= dataCollection.Count) max = dataCollection.Count - 1;
                 if (min <= 0) min = 0;
 
@@ -109,13 +118,6 @@ namespace QuaroTo.Custom_Classes.CustomCharts
 
 
                 int delta = ChartValues.Count();
-
-                if (min > max)
-                {
-                    int temp = max;
-                    max = min;
-                    min = temp;
-                }
 
                 setMinMax(min, max);
 

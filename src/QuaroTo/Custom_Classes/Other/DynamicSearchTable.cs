@@ -35,6 +35,11 @@ namespace QuaroTo.Custom_Classes.Other
         private List<PictureBox> viewList;
         private List<PictureBox> deleteList;
 
+        /// <summary>
+        /// The list the rows were inserted into; UpdateButtons lays the buttons over its rows again.
+        /// </summary>
+        private CustListView listView;
+
         public delegate void FuncAction(string key);
 
         /// <summary>
@@ -63,6 +68,7 @@ namespace QuaroTo.Custom_Classes.Other
         {
             try
             {
+                listView = data;
                 // A duplicate first field returns false with nothing added; an empty fields array
                 // throws here and the catch returns false.
                 if (recordsByIdentifyer.ContainsKey(fields[0])) return false;
@@ -123,6 +129,10 @@ namespace QuaroTo.Custom_Classes.Other
                 {
                     OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Controls.Remove(viewList[i]);
                     OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Controls.Remove(deleteList[i]);
+                    viewList[i].Image?.Dispose();
+                    viewList[i].Dispose();
+                    deleteList[i].Image?.Dispose();
+                    deleteList[i].Dispose();
                     viewList.RemoveAt(i);
                     deleteList.RemoveAt(i);
                     data.Items.RemoveAt(i);
@@ -134,8 +144,8 @@ namespace QuaroTo.Custom_Classes.Other
 
             // Runs even when no row matched.
             recordsByIdentifyer.Remove(key);
-            // UpdateButtons only calls removeButtons, so every remaining button leaves the panel
-            // and both lists.
+            // UpdateButtons lays the buttons of the remaining rows anew, so entry i of both lists
+            // belongs to row i again.
             UpdateButtons();
 
         }
@@ -167,6 +177,8 @@ namespace QuaroTo.Custom_Classes.Other
                 foreach (PictureBox view in viewList)
                 {
                     OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Controls.Remove(view);
+                    view.Image?.Dispose();
+                    view.Dispose();
                 }
 
                 viewList.Clear();
@@ -174,6 +186,8 @@ namespace QuaroTo.Custom_Classes.Other
                 foreach (PictureBox view in deleteList)
                 {
                     OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Controls.Remove(view);
+                    view.Image?.Dispose();
+                    view.Dispose();
                 }
 
                 deleteList.Clear();
@@ -183,11 +197,11 @@ namespace QuaroTo.Custom_Classes.Other
         /*Removes all rows but not columns without the data parameter */
         public void DeleteAll()
         {
-            // Any failure here is swallowed, and then the map is not cleared.
+            // Any failure of removeButtons is swallowed; the map is cleared before it.
             try
             {
-                removeButtons();
                 recordsByIdentifyer.Clear();
+                removeButtons();
             }
             catch
             {
@@ -235,6 +249,8 @@ namespace QuaroTo.Custom_Classes.Other
             try
             {
                 removeButtons();
+                if (listView != null)
+                    itterateItems(ref listView);
             }catch(InvalidOperationException)
             {
                 

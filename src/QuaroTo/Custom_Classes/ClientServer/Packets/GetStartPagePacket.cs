@@ -31,8 +31,8 @@ namespace QuaroTo.Custom_Classes.ClientServer.Packets
                 System.Buffer.BlockCopy(a, 0, this.data, 0, a.Length);
                 System.Buffer.BlockCopy(bytes, 0, this.data, a.Length, bytes.Length);
             }
-            // Any reply of two or more bytes completes the packet.
-            if (this.data.Length < 2) return;
+            // A reply of two or more bytes completes the packet once its closing newline has come.
+            if (this.data.Length < 2 || this.data[this.data.Length - 1] != '\n') return;
             packetComplete.Set();
             executeCallback();
         }

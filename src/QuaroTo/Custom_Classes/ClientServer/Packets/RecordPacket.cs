@@ -34,9 +34,15 @@ namespace QuaroTo.Custom_Classes.ClientServer.Packets
                 System.Buffer.BlockCopy(bytes, 0, this.data, a.Length, bytes.Length);
             }
             string received = Encoding.UTF8.GetString(this.data);
-            // The whole gathered text must be a plain integer such as "57". Anything else makes
-            // Convert.ToInt32 throw.
-            int pageNr = Convert.ToInt32(received);
+            // The page is whole once its closing newline has come, such as "57\n". Text that is
+            // not a plain integer is rejected like a page out of range.
+            if (!received.EndsWith("\n")) return;
+            int pageNr;
+            if (!int.TryParse(received, out pageNr))
+            {
+                Logger.Warn("Page is not a number");
+                return;
+            }
             Logger.Debug("Received: ", pageNr);
             // For id above 1, min becomes the page registered for id-1. TryGetValue sets min to 0
             // when there is no entry.
