@@ -117,10 +117,10 @@ namespace QuaroTo.Custom_Classes.ClientServer
         }
 
         /// <summary>
-        /// On timeout of the packet that the given processor sends: raise the flag, swap in a fresh
-        /// unsignalled handle so the next packet's wait starts clear of the Set made here, release
-        /// the wait on the old one and abort that processor. Its successor, if it started one,
-        /// goes on.
+        /// On timeout of the packet that the given processor sends: raise the flag, stop handing
+        /// chunks to that packet, swap in a fresh unsignalled handle so the next packet's wait
+        /// starts clear of the Set made here, release the wait on the old one and abort that
+        /// processor. Its successor, if it started one, goes on.
         /// </summary>
         private void timeoutThread(IPacket packet, Thread processor)
         {
