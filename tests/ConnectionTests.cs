@@ -89,11 +89,6 @@ namespace GalroNex.Tests
             return TestApp.Find<ListView>(records, "machine_list");
         }
 
-        private IDictionary sessions()
-        {
-            return (IDictionary)typeof(RecordsDash).GetField("sessionBySessionId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(records);
-        }
-
         [Fact]
         public void SynchronizeListsTheDeviceSessions()
         {
@@ -101,7 +96,8 @@ namespace GalroNex.Tests
             {
                 Assert.True(synchronize(device, 2));
                 Assert.Equal(new[] { "05/03/2024 10:30 (5)", "06/03/2024 08:00 (10)" }, TestApp.Ui(() => machineList().Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
-                Assert.Equal(2, ((SessionInformation)sessions()[1]).EndPage);
+                var sessions = (IDictionary)typeof(RecordsDash).GetField("sessionBySessionId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(records);
+                Assert.Equal(2, ((SessionInformation)sessions[1]).EndPage);
             }
         }
 

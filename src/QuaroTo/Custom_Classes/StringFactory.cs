@@ -67,7 +67,7 @@ namespace QuaroTo.Custom_Classes
                         // The piece fills what the line has left after its joining space; a full
                         // line goes out as it is.
                         int m = line.Length > 0 ? Math.Max(maxLineLength - line.Length - 1, 0) : maxLineLength;
-                        line = line.Length > 0 && m > 0 ? string.Join(" ", new string[2] { line, tmp.Substring(0, m) }) : line + tmp.Substring(0, m);
+                        line = string.Join(" ", new string[2] { line, tmp.Substring(0, m) }).Trim();
                         Retruns.AppendLine(line);
                         tmp = tmp.Substring(m);
                         line = string.Empty;
