@@ -102,7 +102,7 @@ namespace QuaroTo.Custom_Classes
             using (var reader = new BinaryReader(new MemoryStream(ResponseData)))
             {
 
-                int lastbyte = 0;
+                int contentStart = 0;
 
                 // A leading 0x00 marks a 7-byte header in bytes 1..7, with content from byte 8.
                 // Without it the whole buffer, first byte included, is content. A 20-byte reply
@@ -112,13 +112,13 @@ namespace QuaroTo.Custom_Classes
                 {
                     byte[] headeradatabytes = new byte[7];
                     Buffer.BlockCopy(ResponseData, 1, headeradatabytes, 0, 7);
-                    lastbyte = 8;
+                    contentStart = 8;
                     list.Add(new KeyValuePair<Packet, byte[]>(Packet.Header, headeradatabytes));
                 }
 
-                byte[] footerdatabytes = new byte[ResponseData.Length - lastbyte];
-                Buffer.BlockCopy(ResponseData, lastbyte, footerdatabytes, 0, ResponseData.Length - lastbyte);
-                list.Add(new KeyValuePair<Packet, byte[]>(Packet.Content, footerdatabytes));
+                byte[] contentBytes = new byte[ResponseData.Length - contentStart];
+                Buffer.BlockCopy(ResponseData, contentStart, contentBytes, 0, ResponseData.Length - contentStart);
+                list.Add(new KeyValuePair<Packet, byte[]>(Packet.Content, contentBytes));
             }
         }
 
@@ -136,7 +136,7 @@ namespace QuaroTo.Custom_Classes
                         // Reads whole 4-byte groups only; 1 to 3 trailing bytes are ignored.
                         for (int i = 0; i < temps.BaseStream.Length / 4; i++)
                         {
-                            temperatures.Add(CalculateTemp(temps.ReadBytes(4))); // floattemp
+                            temperatures.Add(CalculateTemp(temps.ReadBytes(4)));
                         }
                     }
                 }
@@ -158,8 +158,7 @@ namespace QuaroTo.Custom_Classes
             {
                 string str = chars[1] + chars[3] + chars[4] + chars[6] + chars[7] + chars[9] + chars[10];
                 int hex = int.Parse(str, NumberStyles.HexNumber);
-                float calc = ((float)hex / 25600);
-                return calc;
+                return (float)hex / 25600;
             }
             // A group not starting with nibble 1 yields 0, which ByteArrToTemperatures then
             // removes.
@@ -167,13 +166,13 @@ namespace QuaroTo.Custom_Classes
         }
 
         //Process's the Header byte data into a datetime
-        public DateTime HeaderProcessor(byte[] data, out int byt)
+        public DateTime HeaderProcessor(byte[] data, out int interval)
         {
-            // The first byte is read as hex into byt. The rest are read as decimal text of their
-            // hex digits, one two-digit field per byte: 05-24-03-15-10-30-45 gives byt 5 and
+            // The first byte is read as hex into interval. The rest are read as decimal text of their
+            // hex digits, one two-digit field per byte: 05-24-03-15-10-30-45 gives interval 5 and
             // 2024-03-15 10:30:45. A byte with digits A-F throws FormatException.
             string[] strs = BitConverter.ToString(data).Split('-');
-            byt = int.Parse(strs[0], NumberStyles.HexNumber);
+            interval = int.Parse(strs[0], NumberStyles.HexNumber);
             return new DateTime(2000 + Convert.ToInt32(strs[1]), Convert.ToInt32(strs[2]), Convert.ToInt32(strs[3]), Convert.ToInt32(strs[4]), Convert.ToInt32(strs[5]), Convert.ToInt32(strs[6]));
         }
 

@@ -41,8 +41,7 @@ namespace QuaroTo.Custom_Classes
         /// </summary>
         public static byte[] StringToHexCode(string str)
         {
-            string dataToSend = str + "\n";
-            return Encoding.ASCII.GetBytes(dataToSend);
+            return Encoding.ASCII.GetBytes(str + "\n");
         }
 
         public static string ByteToHex(byte b) { return string.Format("{0:x2}", (int)b); }
@@ -140,29 +139,28 @@ namespace QuaroTo.Custom_Classes
             // Returns "A,B," and "@A,@B," for the properties, each with its trailing comma kept.
             var properties = getClassProperties(clazz);
 
-            StringBuilder reuslt = new StringBuilder();
-            StringBuilder buildString = new StringBuilder();
+            StringBuilder columnNames = new StringBuilder();
+            StringBuilder parameterNames = new StringBuilder();
 
             foreach (var prop in properties)
             {
-                reuslt.Append($"{prop.Name},");
-                buildString.Append($"@{prop.Name},");
+                columnNames.Append($"{prop.Name},");
+                parameterNames.Append($"@{prop.Name},");
             }
 
-            return new StringBuilder[2] { reuslt, buildString };
+            return new StringBuilder[2] { columnNames, parameterNames };
         }
 
         public static List<PropertyInfo> getClassProperties<T>(T clazz)
         {
             // Reads the runtime type's properties, so a derived object passed as a base T
             // contributes its own properties too.
-            var properties = clazz.GetType()
+            return clazz.GetType()
                 .GetProperties(
                     BindingFlags.Instance |
                     BindingFlags.Public)
                 .Where(p => p.CanRead
                 ).ToList();
-            return properties;
         }
 
         public static DateTime StringToDateTime(string date)
@@ -205,8 +203,7 @@ namespace QuaroTo.Custom_Classes
         /// </summary>
         public static string DoFormat(object myNumber, string format = "{0:00.000}")
         {
-            var result = string.Format(format, myNumber);
-            return result;
+            return string.Format(format, myNumber);
         }
     }
 }

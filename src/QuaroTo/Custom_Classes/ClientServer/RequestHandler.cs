@@ -78,19 +78,19 @@ namespace QuaroTo.Custom_Classes.ClientServer
             catch (System.InvalidOperationException ex) 
             {
                 packet.onError(ex);
-                NotificationManager.Instance.SendErrorNotification(ex.Message.ToString());
+                NotificationManager.Instance.SendErrorNotification(ex.Message);
             }
             catch (System.IO.IOException ex)
             {
                 packet.onError(ex);
                 ExceptionLogger.LogError(ex);
-                NotificationManager.Instance.SendErrorNotification(ex.Message.ToString());
+                NotificationManager.Instance.SendErrorNotification(ex.Message);
             }
             catch (UnauthorizedAccessException ex)
             {
                 packet.onError(ex);
                 ExceptionLogger.LogError(ex);
-                NotificationManager.Instance.SendErrorNotification(ex.Message.ToString());
+                NotificationManager.Instance.SendErrorNotification(ex.Message);
             }
             catch (Exception ex)
             {

@@ -117,21 +117,21 @@ namespace QuaroTo.Custom_Classes.CustomCharts
                 XMin = min;
 
 
-                int delta = ChartValues.Count();
+                int existingCount = ChartValues.Count();
 
                 setMinMax(min, max);
 
                 // Trims trailing points until max - min + 1 remain, and the surviving points are
                 // overwritten below instead of recreated.
-                if ((max - min) < delta)
-                    for (int i = delta - 1; i > (max - min); i--)
+                if ((max - min) < existingCount)
+                    for (int i = existingCount - 1; i > (max - min); i--)
                         ChartValues.RemoveAt(i);
 
                 int k = 0;
                 for (int i = min; i <= max; i += interval)
                 {
                     ObservablePoint point = null;
-                    if ((i - min) < delta)
+                    if ((i - min) < existingCount)
                         point = ChartValues[k];
                     else
                         point = new ObservablePoint();
@@ -141,7 +141,7 @@ namespace QuaroTo.Custom_Classes.CustomCharts
                     k++;
                     // Reused points are always kept, so thinning only decides which new points get
                     // added.
-                    if ((i - min) < delta)
+                    if ((i - min) < existingCount)
                         continue;
 
                     // On spans of at least softLimitMinimizationAlgorithm indices, a new point is
@@ -170,9 +170,9 @@ namespace QuaroTo.Custom_Classes.CustomCharts
                 if (ev is System.ArgumentOutOfRangeException)
                     return;
                 ExceptionLogger.LogError(ev, true);
-                Logger.Error(new object[] { "QuaroTo.Custom_Classes.CustomCharts.DataModelLiveChartMeasured.LoadValues()" });
+                Logger.Error("QuaroTo.Custom_Classes.CustomCharts.DataModelLiveChartMeasured.LoadValues()");
                 return;
-            };
+            }
 
         }
 

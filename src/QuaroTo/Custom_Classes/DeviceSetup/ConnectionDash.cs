@@ -20,7 +20,7 @@ namespace QuaroTo.Custom_Classes.DeviceSetup
         private SerialPort port = new SerialPort();
         private string machineId = "";
         private string serialCode = "";
-        private int connection = 0;
+        private int readerGeneration = 0;
 
         private ComboBox portBox = new ComboBox { Name = "port", Width = 250 };
         private ComboBox baudRateBox = new ComboBox { Width = 250 };
@@ -103,7 +103,7 @@ namespace QuaroTo.Custom_Classes.DeviceSetup
         private void onConnected()
         {
             status.Text = ApplicationLanguage.CONNECTED_STATUS;
-            int reading = ++connection;
+            int reading = ++readerGeneration;
             new Thread(() => readPort(reading)) { IsBackground = true }.Start();
 
             NotificationManager.Instance.SendInfoNotification(ApplicationLanguage.CONNECTION_SERIALID);
@@ -139,7 +139,7 @@ namespace QuaroTo.Custom_Classes.DeviceSetup
         /// </summary>
         private void readPort(int reading)
         {
-            while (port.IsOpen && reading == connection)
+            while (port.IsOpen && reading == readerGeneration)
             {
                 try
                 {

@@ -44,19 +44,18 @@ namespace QuaroTo.Custom_Classes.Factory
             byte data2 = result[2];
             byte data3 = result[3]; //LSB - Least significant byte
 
-            int first4Bytes = data0 >> 4;
-            int last4Bytes = data0 & 0xF;
+            int lowNibble = data0 & 0xF;
             bool isNeg;
 
             ///////CHECK FOR NEGATIVE/////////
-            if (Convert.ToString(last4Bytes, 2).PadLeft(4, '0').StartsWith("1"))
+            if (Convert.ToString(lowNibble, 2).PadLeft(4, '0').StartsWith("1"))
             {
-                data0 = BitConverter.GetBytes(last4Bytes + 0xFF - 0x0F)[0];
+                data0 = BitConverter.GetBytes(lowNibble + 0xFF - 0x0F)[0];
                 isNeg = true;
             }
             else
             {
-                data0 = BitConverter.GetBytes(last4Bytes)[0];
+                data0 = BitConverter.GetBytes(lowNibble)[0];
                 isNeg = false;
             }
             ////////////////////////////////
@@ -68,9 +67,9 @@ namespace QuaroTo.Custom_Classes.Factory
             float totalData3 = isNeg ? (byte)~data3 : data3;
             /////////////////////////////////////////
 
-            float rawDialValueInHex = (totalData3 + totalData2 * 0x100 + totalData1 * 0x10000 + totalData0 * 0x1000000) / 25600;
+            float temperature = (totalData3 + totalData2 * 0x100 + totalData1 * 0x10000 + totalData0 * 0x1000000) / 25600;
 
-            return isNeg ? rawDialValueInHex * -1 : rawDialValueInHex;
+            return isNeg ? temperature * -1 : temperature;
         }
 
         /// <summary>
@@ -83,9 +82,9 @@ namespace QuaroTo.Custom_Classes.Factory
                 throw new ArgumentException("Array must contain at least 4 bytes.");
 
             bool isNegative = (data[0] & 0x10) != 0;
-            int rawTemperatureInHex = data[3] | (data[2] << 8) | (data[1] << 16) | ((data[0] & 0x0F) << 24);
+            int rawTemperature = data[3] | (data[2] << 8) | (data[1] << 16) | ((data[0] & 0x0F) << 24);
 
-            float temperature = (float)rawTemperatureInHex / 25600;
+            float temperature = (float)rawTemperature / 25600;
 
             if (isNegative)
             {

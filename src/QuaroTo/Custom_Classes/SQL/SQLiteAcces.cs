@@ -156,8 +156,7 @@ namespace QuaroTo.Custom_Classes.SQL
                 {
                     // The count converts to bool, so any count above zero is true. A query error
                     // also gives false, the same as a missing row.
-                    Boolean rExists = cnn.ExecuteScalar<bool>($"SELECT count(1) FROM " + TableName + " WHERE id=@id", new { id = id });
-                    return rExists;
+                    return cnn.ExecuteScalar<bool>($"SELECT count(1) FROM " + TableName + " WHERE id=@id", new { id = id });
                 }
             }
             catch
@@ -174,8 +173,7 @@ namespace QuaroTo.Custom_Classes.SQL
                 {
                     // This is the highest id, not necessarily the last insert. An empty table
                     // yields 0 and an error yields -1.
-                    int ID = cnn.ExecuteScalar<int>($"SELECT id FROM " + TableName + " ORDER BY id DESC LIMIT 1");
-                    return ID;
+                    return cnn.ExecuteScalar<int>($"SELECT id FROM " + TableName + " ORDER BY id DESC LIMIT 1");
                 }
             }
             catch

@@ -23,7 +23,7 @@ namespace QuaroTo.Custom_Classes.SQL.Serializable
         /// <summary>
         /// Without a set date the record reads as 1970/1/1 1:0:0.
         /// </summary>
-        private int _Year = 1970, _Month = 1, _Day = 1, _Hr = 1, _Min = 00, _Sec = 00;
+        private int _Year = 1970, _Month = 1, _Day = 1, _Hr = 1, _Min = 0, _Sec = 0;
         private int _interval = 1;
         private int _start = 0, _end = 0;
         private String _operator = "";
@@ -129,14 +129,14 @@ namespace QuaroTo.Custom_Classes.SQL.Serializable
             item.Text = Id.ToString();
             // The order of sub-items fixes the column each value lands in. The view and delete
             // cells carry their button image in Tag.
-            item.SubItems.Add("vew").Tag = (System.Drawing.Image)resources.GetObject("viewBtn.Image"); ;
+            item.SubItems.Add("vew").Tag = (System.Drawing.Image)resources.GetObject("viewBtn.Image");
             item.SubItems.Add(Id.ToString());
             // Shown as dd/MM/yyyy HH:mm:ss, which differs from the y/m/d form that Date stores.
             item.SubItems.Add(DateAndTime.ToString("dd/MM/yyyy HH:mm:ss"));
             item.SubItems.Add(Interval.ToString());
             item.SubItems.Add(Operator);
             item.SubItems.Add(Memo);
-            item.SubItems.Add("del").Tag = (System.Drawing.Image)resources.GetObject("deleteBtn.Image"); ;
+            item.SubItems.Add("del").Tag = (System.Drawing.Image)resources.GetObject("deleteBtn.Image");
             // Lets a clicked row lead back to its record.
             item.Tag = this;
             return item;
