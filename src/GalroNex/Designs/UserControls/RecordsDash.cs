@@ -106,7 +106,7 @@ namespace GalroNex.Designs.UserControls
         private int databaseScrollOffset = 0;
         private ProgressBar synchronizeProgressBar;
         private ListView dbRecordsList;
-        private ColumnHeader Text;
+        private ColumnHeader textR;
         private ColumnHeader viewR;
         private ColumnHeader idR;
         private ColumnHeader dateR;
@@ -413,7 +413,7 @@ namespace GalroNex.Designs.UserControls
             // Determine if clicked column is already the column that is being sorted.
             if (e.Column == lvwColumnSorterDatabase.SortColumn)
             {
-                sortColumns(e.Column, (lvwColumnSorterDatabase.Order == SortOrder.Ascending) ? false : true);
+                sortColumns(e.Column, lvwColumnSorterDatabase.Order != SortOrder.Ascending);
             }
             else
             {
@@ -463,7 +463,7 @@ namespace GalroNex.Designs.UserControls
             // count that is no number, or at the end of the session load. That prevents overlapping
             // runs that would share sessionBySessionId.
             this.requestFromMachine.Enabled = false;
-            Task.Run(() => lol());
+            Task.Run(() => synchronizeSessions());
         }
         private void machine_list_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -496,7 +496,7 @@ namespace GalroNex.Designs.UserControls
         /// filled only after the last session has been handled. It runs on a worker thread, so all
         /// control access goes through Invoke.
         /// </summary>
-        private void lol()
+        private void synchronizeSessions()
         {
 
             // This is written by the timeout callbacks and read by the loop after each WaitOne.
@@ -565,7 +565,7 @@ namespace GalroNex.Designs.UserControls
                         pageStartQuery.setData(new object[] { i });
                         pageStartQuery.setCallback(delegate (byte[] packet_data)
                         {
-                            string input = System.Text.Encoding.UTF8.GetString(packet_data).Replace("\n", "");
+                            string input = Encoding.UTF8.GetString(packet_data).Replace("\n", "");
                             if (!int.TryParse(input, out startPage))
                             {
                                 sessionFailed(packet_data);
@@ -577,7 +577,7 @@ namespace GalroNex.Designs.UserControls
                             headerInfoPacket.setCallback(delegate (byte[] page_data)
                             {
                                 Logger.Debug("Header: " + StringFactory.ByteArrayToString(page_data));
-                                byte minutes = page_data[1];
+                                byte interval = page_data[1];
                                 byte year = page_data[2];
                                 byte month = page_data[3];
                                 byte day = page_data[4];
@@ -601,10 +601,8 @@ namespace GalroNex.Designs.UserControls
                                     date = new DateTime(int.Parse(string.Format("{0:x2}", year)) + 2000, int.Parse(string.Format("{0:x2}", month)), int.Parse(string.Format("{0:x2}", day)), int.Parse(string.Format("{0:x2}", hour)), int.Parse(string.Format("{0:x2}", minute)), int.Parse(string.Format("{0:x2}", second)));
                                 }
                                 catch (Exception) { }// invalid date format, leave to default.
-                                Logger.Info(string.Format("{0:x2}", minutes));
-                                // Unlike the date fields, the minutes byte is parsed as hex, so
-                                // this is simply its numeric value: 0x1A gives 26.
-                                SessionInformation session = new SessionInformation(i, int.Parse(string.Format("{0:x2}", minutes), System.Globalization.NumberStyles.HexNumber), date, startPage);
+                                Logger.Info(string.Format("{0:x2}", interval));
+                                SessionInformation session = new SessionInformation(i, interval, date, startPage);
                                 // Add throws on a key that is already present, so any existing
                                 // entry for this session is replaced first.
                                 if (this.sessionBySessionId.ContainsKey(i))
@@ -703,7 +701,7 @@ namespace GalroNex.Designs.UserControls
                 Control[] down = Controls.Find("DOWN" + header.Index, false);
                 // Exactly one UP and one DOWN control with this column's index must exist in
                 // this view. Otherwise this column's arrows are left where they are.
-                if (up.Length < 1 || up.Length > 1 || down.Length < 1 || down.Length > 1)
+                if (up.Length != 1 || down.Length != 1)
                     continue; // Something went wrong
 
                 PictureBox pictureUp = (PictureBox)up[0];
@@ -733,7 +731,7 @@ namespace GalroNex.Designs.UserControls
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RecordsDash));
             this.BasePanel_0 = new System.Windows.Forms.Panel();
             this.dbRecordsList = new System.Windows.Forms.ListView();
-            this.Text = new System.Windows.Forms.ColumnHeader();
+            this.textR = new System.Windows.Forms.ColumnHeader();
             this.viewR = new System.Windows.Forms.ColumnHeader();
             this.idR = new System.Windows.Forms.ColumnHeader();
             this.dateR = new System.Windows.Forms.ColumnHeader();
@@ -808,7 +806,7 @@ namespace GalroNex.Designs.UserControls
             // dbRecordsList
             // 
             this.dbRecordsList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.Text,
+            this.textR,
             this.viewR,
             this.idR,
             this.dateR,
@@ -829,11 +827,11 @@ namespace GalroNex.Designs.UserControls
             this.dbRecordsList.ColumnWidthChanging += new System.Windows.Forms.ColumnWidthChangingEventHandler(this.RecordsDatabaseList_ColumnWidthChanging);
             this.dbRecordsList.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dbRecordsList_MouseClick);
             // 
-            // Text
+            // textR
             // 
-            this.Text.DisplayIndex = 7;
-            this.Text.Text = "Text";
-            this.Text.Width = 0;
+            this.textR.DisplayIndex = 7;
+            this.textR.Text = "Text";
+            this.textR.Width = 0;
             // 
             // viewR
             // 
