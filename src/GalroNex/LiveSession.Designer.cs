@@ -43,7 +43,7 @@ namespace GalroNex
             this.panel6 = new System.Windows.Forms.Panel();
             this.label10 = new System.Windows.Forms.Label();
             this.recentTemp = new System.Windows.Forms.Label();
-            this.Softwareversion = new System.Windows.Forms.Label();
+            this.machineIdLabel = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
             this.label12 = new System.Windows.Forms.Label();
             this.interval = new System.Windows.Forms.Label();
@@ -297,16 +297,16 @@ namespace GalroNex
             this.recentTemp.Text = "N/A";
             this.recentTemp.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // Softwareversion
+            // machineIdLabel
             // 
-            this.Softwareversion.AutoSize = true;
-            this.Softwareversion.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Softwareversion.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(43)))), ((int)(((byte)(42)))), ((int)(((byte)(41)))));
-            this.Softwareversion.Location = new System.Drawing.Point(126, 123);
-            this.Softwareversion.Name = "Softwareversion";
-            this.Softwareversion.Size = new System.Drawing.Size(35, 20);
-            this.Softwareversion.TabIndex = 48;
-            this.Softwareversion.Text = "N/A";
+            this.machineIdLabel.AutoSize = true;
+            this.machineIdLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.machineIdLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(43)))), ((int)(((byte)(42)))), ((int)(((byte)(41)))));
+            this.machineIdLabel.Location = new System.Drawing.Point(126, 123);
+            this.machineIdLabel.Name = "machineIdLabel";
+            this.machineIdLabel.Size = new System.Drawing.Size(35, 20);
+            this.machineIdLabel.TabIndex = 48;
+            this.machineIdLabel.Text = "N/A";
             // 
             // label5
             // 
@@ -460,7 +460,7 @@ namespace GalroNex
             this.resetButton.TabIndex = 65;
             this.resetButton.Text = "Reset";
             this.resetButton.UseVisualStyleBackColor = true;
-            this.resetButton.Click += new System.EventHandler(this.redoButton_Click);
+            this.resetButton.Click += new System.EventHandler(this.resetButton_Click);
             // 
             // saveSessionButton
             // 
@@ -695,7 +695,7 @@ namespace GalroNex
             this.bp_6.Controls.Add(this.interval);
             this.bp_6.Controls.Add(this.label12);
             this.bp_6.Controls.Add(this.label5);
-            this.bp_6.Controls.Add(this.Softwareversion);
+            this.bp_6.Controls.Add(this.machineIdLabel);
             this.bp_6.Location = new System.Drawing.Point(25, 522);
             this.bp_6.Name = "bp_6";
             this.bp_6.Size = new System.Drawing.Size(214, 168);
@@ -1095,7 +1095,7 @@ namespace GalroNex
         private System.Windows.Forms.Label maxTotal;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label minTotal;
-        private System.Windows.Forms.Label Softwareversion;
+        private System.Windows.Forms.Label machineIdLabel;
         private System.Windows.Forms.Panel panel6;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Label label12;

@@ -62,7 +62,7 @@ namespace GalroNex
         /// After a save, the record is added and the colours for name are updated. A discard or
         /// cancel changes neither.
         /// </summary>
-        public void RunMenuDiscord(String name)
+        public void RunMenuDiscard(String name)
         {
             DiscardOrSaveSession((bool saved) =>
             {
@@ -198,13 +198,13 @@ namespace GalroNex
                 LabelFormatter = value =>
                 {
                     // Plain ° is shown when the settings report neither unit.
-                    String cc = "°";
+                    String extension = "°";
                     if (OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().isFahrenheit())
-                        cc = "°F";
+                        extension = "°F";
                     else if (OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().isCelcius())
-                        cc = "°C";
+                        extension = "°C";
 
-                    return StringFactory.DoFormat(value, "{0:00.000}") + cc;
+                    return StringFactory.DoFormat(value, "{0:00.000}") + extension;
                 }
             };
 
@@ -401,14 +401,14 @@ namespace GalroNex
                 timeouts = 0;
                 datumLabel.Text = StartTime.ToString("dd/MM/yyyy HH:mm");
 
-                // The machine id reply goes into Softwareversion, the label next to "Machine ID".
+                // The machine id reply goes into machineIdLabel, the label next to "Machine ID".
                 // That text is later saved with the session.
                 OBBENIAEnvironment.Instance.getRequestHandler().request(new MachineIdPacket().setCallback(data =>
                 {
-                    String softwareVersion = Encoding.UTF8.GetString(data);
-                    Softwareversion.Invoke(new MethodInvoker(() =>
+                    String machineId = Encoding.UTF8.GetString(data);
+                    machineIdLabel.Invoke(new MethodInvoker(() =>
                     {
-                        this.Softwareversion.Text = softwareVersion;
+                        this.machineIdLabel.Text = machineId;
                     }));
 
                 }));
@@ -544,7 +544,7 @@ namespace GalroNex
                 _info = new MeasurementInformation(
                     id,
                     Convert.ToInt32(interval.Text),
-                    Softwareversion.Text,
+                    machineIdLabel.Text,
                     memoField.Text,
                     StartTime,
                     _dataModel.dataCollection,
@@ -582,7 +582,6 @@ namespace GalroNex
 
         private void requestLiveData()
         {
-            int temp = 0;
             // Parse failure, error and timeout all add NaN, so a tick with any callback still
             // yields one sample slot.
             OBBENIAEnvironment.Instance.getRequestHandler().request(new LiveDataPacket().setCallback(data =>
@@ -798,14 +797,14 @@ namespace GalroNex
             // TOTAL: MAX
             maxTotal.Invoke(new MethodInvoker(() =>
             {
-                float temp = TemperatureFactory.getTempertureFormatted((float)alterdData.Max());
+                float temp = TemperatureFactory.getTempertureFormatted(alterdData.Max());
                 maxTotal.Text = StringFactory.DoFormat(temp, "{0:00.000}");
             }));
 
             // TOTAL: MIN
             minTotal.Invoke(new MethodInvoker(() =>
             {
-                float temp = TemperatureFactory.getTempertureFormatted((float)alterdData.Min());
+                float temp = TemperatureFactory.getTempertureFormatted(alterdData.Min());
                 minTotal.Text = StringFactory.DoFormat(temp, "{0:00.000}");
             }));
 
@@ -884,7 +883,7 @@ namespace GalroNex
         {
             startSessionButton.Enabled = enable;
             startSessionButton.FlatStyle = enable ? FlatStyle.Flat : FlatStyle.Standard;
-            startSessionButton.ForeColor = enable ? System.Drawing.Color.Black : System.Drawing.Color.Black;
+            startSessionButton.ForeColor = System.Drawing.Color.Black;
             startSessionButton.BackColor = enable ? System.Drawing.Color.FromArgb(183, 232, 219) : System.Drawing.Color.Transparent;
         }
 
@@ -940,7 +939,7 @@ namespace GalroNex
             // The first crop pushes (0, -1), which undo reads as "full range up to the last sample
             // at undo time". Later crops push the current window so undo can return to it.
             if (_executedCrops.Count() > 0)
-                _executedCrops.Add(new KeyValuePair<int, int>(Convert.ToInt32(_dataModel.XMin), Convert.ToInt32(_dataModel.XMax)));
+                _executedCrops.Add(new KeyValuePair<int, int>(_dataModel.XMin, _dataModel.XMax));
             else
                 _executedCrops.Add(new KeyValuePair<int, int>(0, -1));
 
@@ -952,7 +951,7 @@ namespace GalroNex
 
             _clickedPoints.Clear();
         }
-        private void redoButton_Click(object sender, EventArgs e)
+        private void resetButton_Click(object sender, EventArgs e)
         {
             _dataModel.loadReporter.Report(new int[] { 0, _dataModel.dataCollection.Count() - 1 });
             updateZoomed();
@@ -1061,7 +1060,7 @@ namespace GalroNex
         /// </summary>
         private int click_index = 0;
         private bool mouseStretchMode = false;
-        private void Chart_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
+        private void Chart_MouseLeftButtonDown(object sender, System.Windows.Input.MouseEventArgs e)
         {
             // While the timer runs, cropping is only allowed in Harmonica mode.
             if (_harmonica == false && timer.Enabled == true)
@@ -1104,11 +1103,10 @@ namespace GalroNex
 
         private void LiveSession_Load(object sender, EventArgs e)
         {
-            // Chart_MouseMove is attached to the main chart's left-button-down, so it runs once
-            // per click despite its name.
-            cartesianChart1.AxisX.Chart.MouseLeftButtonDown += Chart_MouseMove;
-            scrollerChart.AxisX.Chart.MouseDown += LiveSession_MouseDown;
-            scrollerChart.AxisX.Chart.MouseMove += Chart_MouseMove1;
+            // Runs once per click on the main chart.
+            cartesianChart1.AxisX.Chart.MouseLeftButtonDown += Chart_MouseLeftButtonDown;
+            scrollerChart.AxisX.Chart.MouseDown += ScrollerChart_MouseDown;
+            scrollerChart.AxisX.Chart.MouseMove += ScrollerChart_MouseMove;
             scrollerChart.AxisX.Chart.MouseEnter += Chart_MouseEnter;
             scrollerChart.AxisX.Chart.MouseLeave += Chart_MouseLeave;
 
@@ -1119,7 +1117,7 @@ namespace GalroNex
         /// </summary>
         private int window_time = 30;
 
-        private void Chart_MouseMove1(object sender, System.Windows.Input.MouseEventArgs e)
+        private void ScrollerChart_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
         {
             var chart = (CartesianChart)sender;
             if (chart.Name == cartesianChart1.Name) return;
@@ -1254,7 +1252,7 @@ namespace GalroNex
             HoverPanel.Visible = false;
         }
 
-        private void LiveSession_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void ScrollerChart_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             _allowUpdate = false;
             button1.Enabled = true;
@@ -1278,7 +1276,7 @@ namespace GalroNex
                 if (button1.Enabled)
                     button1_Click_1(sender, null);
                 _harmonica = true;
-                _dataModel.graphMode = (GearedValues, index) =>
+                _dataModel.graphMode = (values, index) =>
                 {
                     return true;
                 };
@@ -1288,7 +1286,7 @@ namespace GalroNex
             else
             {
                 _harmonica = false;
-                _dataModel.graphMode = (GearedValues, index) =>
+                _dataModel.graphMode = (values, index) =>
                 {
                     return index < window_time;
                 };
@@ -1321,7 +1319,7 @@ namespace GalroNex
                         if (xmin < 0)
                         {
                             int overShoot = xmin * -1;
-                            xmin += (xmin * -1);
+                            xmin += overShoot;
                             xmax += overShoot;
                         }
                         if(xmax >= _dataModel.dataCollection.Count)
@@ -1355,7 +1353,7 @@ namespace GalroNex
                         if (xmin < 0)
                         {
                             int overShoot = xmin * -1;
-                            xmin += (xmin * -1);
+                            xmin += overShoot;
                             xmax += overShoot;
                         }
                         if (xmax >= _dataModel.dataCollection.Count)
@@ -1391,7 +1389,7 @@ namespace GalroNex
         {
             NotificationManager.Instance.SendInfoNotification("Cleaning up...");
             memoField.Text = "";
-            Softwareversion.Text = "N/A";
+            machineIdLabel.Text = "N/A";
             serialCode.Text = "N/A";
             minTotal.Text = "N/A";
             maxTotal.Text = "N/A";
@@ -1422,7 +1420,7 @@ namespace GalroNex
         }
 
         /// <summary>
-        /// Same as RunMenuDiscord but without the colour update.
+        /// Same as RunMenuDiscard but without the colour update.
         /// </summary>
         public void button7_Click(object sender, EventArgs e)
         {
@@ -1446,7 +1444,7 @@ namespace GalroNex
                 (
                     -1,
                     Convert.ToInt32(interval.Text),
-                    Softwareversion.Text,
+                    machineIdLabel.Text,
                     memoField.Text,
                     StartTime,
                     _dataModel.dataCollection,
@@ -1561,14 +1559,14 @@ namespace GalroNex
             if(text.Equals("Harmonica"))
             {
                 _harmonica = true;
-                _dataModel.graphMode = (GearedValues, index) =>
+                _dataModel.graphMode = (values, index) =>
                 {
                     return true;
                 };
             }else
             {
                 _harmonica = false;
-                _dataModel.graphMode = (GearedValues, index) =>
+                _dataModel.graphMode = (values, index) =>
                 {
                     return index < window_time;
                 };

@@ -48,7 +48,7 @@ namespace GalroNex
             this.interval = new System.Windows.Forms.Label();
             this.label12 = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
-            this.Softwareversion = new System.Windows.Forms.Label();
+            this.machineIdLabel = new System.Windows.Forms.Label();
             this.bp_5 = new System.Windows.Forms.Panel();
             this.label24 = new System.Windows.Forms.Label();
             this.timeZoomed = new System.Windows.Forms.Label();
@@ -341,7 +341,7 @@ namespace GalroNex
             this.bp_1.Controls.Add(this.interval);
             this.bp_1.Controls.Add(this.label12);
             this.bp_1.Controls.Add(this.label5);
-            this.bp_1.Controls.Add(this.Softwareversion);
+            this.bp_1.Controls.Add(this.machineIdLabel);
             this.bp_1.Location = new System.Drawing.Point(21, 522);
             this.bp_1.Name = "bp_1";
             this.bp_1.Size = new System.Drawing.Size(214, 168);
@@ -479,16 +479,16 @@ namespace GalroNex
             this.label5.TabIndex = 47;
             this.label5.Text = "Machine ID";
             // 
-            // Softwareversion
+            // machineIdLabel
             // 
-            this.Softwareversion.AutoSize = true;
-            this.Softwareversion.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Softwareversion.ForeColor = System.Drawing.Color.FromArgb(43, 42, 41);
-            this.Softwareversion.Location = new System.Drawing.Point(126, 123);
-            this.Softwareversion.Name = "Softwareversion";
-            this.Softwareversion.Size = new System.Drawing.Size(35, 20);
-            this.Softwareversion.TabIndex = 48;
-            this.Softwareversion.Text = "N/A";
+            this.machineIdLabel.AutoSize = true;
+            this.machineIdLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.machineIdLabel.ForeColor = System.Drawing.Color.FromArgb(43, 42, 41);
+            this.machineIdLabel.Location = new System.Drawing.Point(126, 123);
+            this.machineIdLabel.Name = "machineIdLabel";
+            this.machineIdLabel.Size = new System.Drawing.Size(35, 20);
+            this.machineIdLabel.TabIndex = 48;
+            this.machineIdLabel.Text = "N/A";
             // 
             // bp_5
             // 
@@ -1173,7 +1173,7 @@ namespace GalroNex
         private System.Windows.Forms.Label interval;
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.Label label5;
-        private System.Windows.Forms.Label Softwareversion;
+        private System.Windows.Forms.Label machineIdLabel;
         private System.Windows.Forms.Panel bp_5;
         private System.Windows.Forms.Label label9;
         private System.Windows.Forms.Label avgZoomed;

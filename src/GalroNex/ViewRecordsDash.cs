@@ -80,11 +80,11 @@ namespace GalroNex
         {
             InitializeComponent();
 
-            RoundCorners(bp_1, (int)br);
-            RoundCorners(bp_2, (int)br);
-            RoundCorners(bp_3, (int)br);
-            RoundCorners(bp_4, (int)br);
-            RoundCorners(bp_5, (int)br);
+            RoundCorners(bp_1, br);
+            RoundCorners(bp_2, br);
+            RoundCorners(bp_3, br);
+            RoundCorners(bp_4, br);
+            RoundCorners(bp_5, br);
 
             initializeChart();
         }
@@ -95,10 +95,10 @@ namespace GalroNex
         /// </summary>
         private void ViewRecordsDash_Load(object sender, EventArgs e)
         {
-            cartesianChart1.AxisX.Chart.MouseLeftButtonDown += Chart_MouseMove;
-            scrollerChart.AxisX.Chart.MouseDown += LiveSession_MouseDown;
+            cartesianChart1.AxisX.Chart.MouseLeftButtonDown += Chart_MouseLeftButtonDown;
+            scrollerChart.AxisX.Chart.MouseDown += ScrollerChart_MouseDown;
 
-            scrollerChart.AxisX.Chart.MouseMove += Chart_MouseMove1;
+            scrollerChart.AxisX.Chart.MouseMove += ScrollerChart_MouseMove;
             scrollerChart.AxisX.Chart.MouseEnter += Chart_MouseEnter;
             scrollerChart.AxisX.Chart.MouseLeave += Chart_MouseLeave;
         }
@@ -278,7 +278,7 @@ namespace GalroNex
                     {
                         loadingBar.Maximum += 20;
                     }
-                    loadingBar.Value = (loadingBar.Value + 1);
+                    loadingBar.Value = loadingBar.Value + 1;
                 }));
             }
 
@@ -323,7 +323,7 @@ namespace GalroNex
 
                 interval.Text = session.Interval.ToString();
                 StartTime = session.DateAndTime;
-                Softwareversion.Text = session.MachineId;
+                machineIdLabel.Text = session.MachineId;
                 serialCode.Text = session.SerialCode;
                 datumLabel.Text = session.DateAndTime.ToString("dd/MM/yyyy HH:mm:ss");
 
@@ -421,7 +421,7 @@ namespace GalroNex
                 }
 
                 // Create a information serializable object
-                MeasurementInformation info = new MeasurementInformation(_info.Id, Convert.ToInt32(interval.Text), Softwareversion.Text, memoField.Text, StartTime, _dataModel.dataCollection, comboBox1.Text, serialCode.Text);
+                MeasurementInformation info = new MeasurementInformation(_info.Id, Convert.ToInt32(interval.Text), machineIdLabel.Text, memoField.Text, StartTime, _dataModel.dataCollection, comboBox1.Text, serialCode.Text);
 
                 // Delete data with the corresponding ID, keeping it to put back if the insert fails
                 MeasurementInformation stored = null;
@@ -527,7 +527,7 @@ namespace GalroNex
             int serial = SQLiteAcces<MeasurementInformation>.Instance.GetLastId() + 1;
             serial = (serial < 1 ? 1 : serial);
 
-            MeasurementInformation info = new MeasurementInformation(serial, Convert.ToInt32(interval.Text), Softwareversion.Text, memoField.Text, StartTime, _dataModel.dataCollection, comboBox1.Text, serialCode.Text);
+            MeasurementInformation info = new MeasurementInformation(serial, Convert.ToInt32(interval.Text), machineIdLabel.Text, memoField.Text, StartTime, _dataModel.dataCollection, comboBox1.Text, serialCode.Text);
 
             if (SQLiteAcces<MeasurementInformation>.Instance.InsertData(info))
             {
@@ -561,7 +561,7 @@ namespace GalroNex
 
             memoField.Text = "";
             comboBox1.Text = "";
-            Softwareversion.Text = "N/A";
+            machineIdLabel.Text = "N/A";
             serialCode.Text = "N/A";
             minTotal.Text = "N/A";
             maxTotal.Text = "N/A";
@@ -682,12 +682,10 @@ namespace GalroNex
 
                         if (seconds < 3600)
                         {
-                            var t = DoubleFactory.secondsToTime(seconds);
-                            return t.ToString("mm:ss");
+                            return DoubleFactory.secondsToTime(seconds).ToString("mm:ss");
                         }
 
-                        var b = DoubleFactory.secondsToTime(seconds);
-                        return b.ToString("HH:mm:ss");
+                        return DoubleFactory.secondsToTime(seconds).ToString("HH:mm:ss");
 
                     }
                     catch
@@ -742,12 +740,10 @@ namespace GalroNex
 
                         if (seconds < 3600)
                         {
-                            var t = DoubleFactory.secondsToTime(seconds);
-                            return t.ToString("mm:ss");
+                            return DoubleFactory.secondsToTime(seconds).ToString("mm:ss");
                         }
 
-                        var b = DoubleFactory.secondsToTime(seconds);
-                        return b.ToString("HH:mm:ss");
+                        return DoubleFactory.secondsToTime(seconds).ToString("HH:mm:ss");
                     }
                     catch
                     {
@@ -798,19 +794,19 @@ namespace GalroNex
                 Directory.CreateDirectory(OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().GetExportFolder());
 
             // Exports always use Id -1 and the values currently shown in the labels.
-            MeasurementInformation serial = new MeasurementInformation(-1, Convert.ToInt32(interval.Text), Softwareversion.Text, memoField.Text, StartTime, _dataModel.dataCollection, comboBox1.Text, serialCode.Text);
+            MeasurementInformation measurement = new MeasurementInformation(-1, Convert.ToInt32(interval.Text), machineIdLabel.Text, memoField.Text, StartTime, _dataModel.dataCollection, comboBox1.Text, serialCode.Text);
             string path = string.Empty;
 
             switch (exportSelection.Text)
             {
                 case "CSV":
-                    path = ExportHelper.createReadableCsv(OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().GetExportFolder(), new MeasurementInformation[] { serial });
+                    path = ExportHelper.createReadableCsv(OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().GetExportFolder(), new MeasurementInformation[] { measurement });
                     break;
                 case "EXCEL":
-                    path = ExportHelper.createReadableXls(OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().GetExportFolder(), new MeasurementInformation[] { serial });
+                    path = ExportHelper.createReadableXls(OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().GetExportFolder(), new MeasurementInformation[] { measurement });
                     break;
                 case "SQL":
-                    path = ExportHelper.createSQL<MeasurementInformation>(OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().GetExportFolder(), new MeasurementInformation[] { serial });
+                    path = ExportHelper.createSQL<MeasurementInformation>(OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().GetExportFolder(), new MeasurementInformation[] { measurement });
                     break;
                 case "PNG":
                     path = PrinterManager.Instance.printPNG(OBBENIAEnvironment.Instance.GetFormManager().GetSettingsManager().GetExportFolder(), CaptureScreen(), true);
@@ -873,7 +869,7 @@ namespace GalroNex
 
             // Shows the last window_time + 1 readings. For example, 1000 readings with window 30
             // give [969, 999], and 20 readings give [0, 19].
-            int time_window = (int)window_time;
+            int time_window = window_time;
             if ((_dataModel.dataCollection.Count() - 1) - time_window <= 0)
                 time_window = _dataModel.dataCollection.Count() - 1;
 
@@ -890,9 +886,9 @@ namespace GalroNex
         {
             // Crops are walked from newest to oldest, with undoIndex counting steps back. With 3
             // crops, clicks use entries 2, 1 and 0, and the third click disables the button.
-            KeyValuePair<int, int> PREV_INDEX = _executedCrops[(_executedCrops.Count() - 1) - undoIndex];
-            int min = PREV_INDEX.Key;
-            int max = PREV_INDEX.Value;
+            KeyValuePair<int, int> previousCrop = _executedCrops[(_executedCrops.Count() - 1) - undoIndex];
+            int min = previousCrop.Key;
+            int max = previousCrop.Value;
 
             // A max below min stands for "up to the last reading".
             if (max < min)
@@ -949,7 +945,7 @@ namespace GalroNex
                     {
                         // Grows leftward, keeping the right edge. For example, XMax 50 with window
                         // 600 gives nMin -549, clamped to 0.
-                        int nMin = _dataModel.XMax - ((int)window_time - 1);
+                        int nMin = _dataModel.XMax - (window_time - 1);
                         if (nMin < 0) nMin = 0;
 
                         _dataModel.loadReporter.Report(new int[] { nMin, _dataModel.XMax });
@@ -960,7 +956,7 @@ namespace GalroNex
                         // Grows around the centre, because the user has positioned the view. For
                         // example, [100, 110] to window 30 gives dif 19 and 9 per side, so [91,
                         // 119]; integer division drops one step.
-                        int dif = ((int)window_time -1) - CURRENT_TIME_WIDTH;
+                        int dif = (window_time -1) - CURRENT_TIME_WIDTH;
                         int mi = _dataModel.XMin - (dif / 2);
                         int ma = _dataModel.XMax + (dif / 2);
 
@@ -988,7 +984,7 @@ namespace GalroNex
                 }
                 else
                 {
-                    int difference = CURRENT_TIME_WIDTH - ((int)window_time - 1);
+                    int difference = CURRENT_TIME_WIDTH - (window_time - 1);
 
                     if (_allowUpdate)
                     {
@@ -999,7 +995,7 @@ namespace GalroNex
                     }
                     else
                     {
-                        int dif = CURRENT_TIME_WIDTH - ((int)window_time - 1);
+                        int dif = CURRENT_TIME_WIDTH - (window_time - 1);
                         // Shrinks around the centre. For example, [0, 999] to 30 gives dif 970 and
                         // 485 per side, so [485, 514].
                         int mi = _dataModel.XMin + (dif / 2);
@@ -1055,7 +1051,7 @@ namespace GalroNex
 
             // The first crop pushes (0, -1), which undo reads as "up to the last reading".
             if (_executedCrops.Count() > 0)
-                _executedCrops.Add(new KeyValuePair<int, int>(Convert.ToInt32(_dataModel.XMin), Convert.ToInt32(_dataModel.XMax)));
+                _executedCrops.Add(new KeyValuePair<int, int>(_dataModel.XMin, _dataModel.XMax));
             else
                 _executedCrops.Add(new KeyValuePair<int, int>(0, -1));
 
@@ -1122,13 +1118,13 @@ namespace GalroNex
 
             maxZoomed.Invoke(new MethodInvoker(() =>
             {
-                var c = TemperatureFactory.getTempertureFormatted(float.Parse(zoomedData.Max().ToString() ?? ""));
+                var c = TemperatureFactory.getTempertureFormatted(float.Parse(zoomedData.Max().ToString()));
                 maxZoomed.Text = StringFactory.DoFormat(c, "{0:00.000}");
             }));
 
             minZoomed.Invoke(new MethodInvoker(() =>
             {
-                var c = TemperatureFactory.getTempertureFormatted(float.Parse(zoomedData.Min().ToString() ?? ""));
+                var c = TemperatureFactory.getTempertureFormatted(float.Parse(zoomedData.Min().ToString()));
                 minZoomed.Text = StringFactory.DoFormat(c, "{0:00.000}");
             }));
 
@@ -1197,8 +1193,8 @@ namespace GalroNex
 
             deltaZoomed.Invoke(new MethodInvoker(() =>
             {
-                var a = TemperatureFactory.getTempertureFormatted(float.Parse(zoomedData.Max().ToString() ?? ""));
-                var b = TemperatureFactory.getTempertureFormatted(float.Parse(zoomedData.Min().ToString() ?? ""));
+                var a = TemperatureFactory.getTempertureFormatted(float.Parse(zoomedData.Max().ToString()));
+                var b = TemperatureFactory.getTempertureFormatted(float.Parse(zoomedData.Min().ToString()));
                 var c = Math.Abs(a - b);
 
                 deltaZoomed.Text = StringFactory.DoFormat(c, "{0:00.000}");
@@ -1216,29 +1212,25 @@ namespace GalroNex
 
             maxTotal.Invoke(new MethodInvoker(() =>
             {
-                string val = maxTotal.Text;
-                if (val.Equals("N/A")) val = (alterdData.Max() - 1.0f).ToString() ?? "";
                 var c = TemperatureFactory.getTempertureFormatted(alterdData.Max());
                 maxTotal.Text = StringFactory.DoFormat(c, "{0:00.000}");
             }));
             minTotal.Invoke(new MethodInvoker(() =>
             {
-                string val = minTotal.Text;
-                if (val.Equals("N/A")) val = (alterdData.Min() + 1.0f).ToString() ?? "";
                 var c = TemperatureFactory.getTempertureFormatted(alterdData.Min());
                 minTotal.Text = StringFactory.DoFormat(c, "{0:00.000}");
             }));
             stdevTotal.Invoke(new MethodInvoker(() =>
             {
-                var average = TemperatureFactory.getTempertureFormatted((float)alterdData.Average());
-                var sum = alterdData.Sum(val => ((TemperatureFactory.getTempertureFormatted((float)val) - average) * (TemperatureFactory.getTempertureFormatted((float)val) - average)));
+                var average = TemperatureFactory.getTempertureFormatted(alterdData.Average());
+                var sum = alterdData.Sum(val => ((TemperatureFactory.getTempertureFormatted(val) - average) * (TemperatureFactory.getTempertureFormatted(val) - average)));
                 var stDev = Math.Sqrt(sum / alterdData.Count());
 
                 stdevTotal.Text = StringFactory.DoFormat(stDev, "{0:00.000}");
             }));
             avgTotal.Invoke(new MethodInvoker(() =>
             {
-                double c = TemperatureFactory.getTempertureFormatted((float)alterdData.Average());
+                double c = TemperatureFactory.getTempertureFormatted(alterdData.Average());
                 avgTotal.Text = StringFactory.DoFormat(c, "{0:00.000}");
             }));
             deltaTotal.Invoke(new MethodInvoker(() =>
@@ -1250,10 +1242,9 @@ namespace GalroNex
         }
 
         /// <summary>
-        /// Wired to MouseLeftButtonDown, not to mouse movement. Clicks snap to the nearest reading
-        /// of Series[0] by X.
+        /// Clicks snap to the nearest reading of Series[0] by X.
         /// </summary>
-        private void Chart_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
+        private void Chart_MouseLeftButtonDown(object sender, System.Windows.Input.MouseEventArgs e)
         {
             // Crop points can only be picked in Harmonica mode.
             if (!_harmonica)
@@ -1273,10 +1264,8 @@ namespace GalroNex
             System.Windows.Point p = chart.ConvertToChartValues(position);
 
             /* Get all single values */
-            LiveCharts.Definitions.Series.ISeriesView legendo = chart.Series[0];
-
             /* Find closest point */
-            ChartPoint point = legendo.ClosestPointTo(p.X, AxisOrientation.X);
+            ChartPoint point = chart.Series[0].ClosestPointTo(p.X, AxisOrientation.X);
 
             /* Return if no point is found */
             if (point == null) return;
@@ -1382,7 +1371,7 @@ namespace GalroNex
         /// </summary>
         /// <param name="action">Action to run</param>
         /// <param name="cancellationToken">Cancellation token to cancal action</param>
-        private static async Task RepeatActionEverySecond(Action action, CancellationToken cancellationToken)
+        private static async Task RepeatActionUntilCancelled(Action action, CancellationToken cancellationToken)
         {
             // Runs the action immediately, then every 300 ms until cancelled. Started from a UI
             // handler, the await resumes on the UI thread.
@@ -1402,7 +1391,7 @@ namespace GalroNex
             cancellationTokenSource = new CancellationTokenSource();
             var token = cancellationTokenSource.Token;
 
-            var repeatAction = RepeatActionEverySecond(() =>
+            var repeatAction = RepeatActionUntilCancelled(() =>
             {
                 // Steps right by a third of the width per tick. For example, [300, 359] has width
                 // 59, steps 19, and becomes [319, 378]. A width under 3 gives a step of 0.
@@ -1417,7 +1406,7 @@ namespace GalroNex
             cancellationTokenSource = new CancellationTokenSource();
             var token = cancellationTokenSource.Token;
 
-            var repeatAction = RepeatActionEverySecond(() =>
+            var repeatAction = RepeatActionUntilCancelled(() =>
             {
                 int _time = (_dataModel.XMax - _dataModel.XMin) / 3;
                 // Steps left by a third of the width per tick.
@@ -1438,7 +1427,7 @@ namespace GalroNex
             cancellationTokenSource.Cancel();
         }
 
-        private void Chart_MouseMove1(object sender, System.Windows.Input.MouseEventArgs e)
+        private void ScrollerChart_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
         {
             LiveCharts.Wpf.CartesianChart chart = (LiveCharts.Wpf.CartesianChart)sender;
 
@@ -1467,7 +1456,7 @@ namespace GalroNex
 
             // Image width is 949 px
             // Dataset width 
-            float ratio = (float)949.0f / _dataModel.dataCollection.Count;
+            float ratio = 949.0f / _dataModel.dataCollection.Count;
 
             // Background chart width is 949 in px
             float graph_width = (float)(ratio * (currentMax - currentMin));
@@ -1477,26 +1466,24 @@ namespace GalroNex
             if (graph_width < 20) chart_max_width = graph_width / 3;
             else chart_max_width = 10;
 
-            double left_std_point = ratio * 0.6;
-            left_std_point = left_std_point > chart_max_width ? chart_max_width / 3 : left_std_point;
+            double std_point = ratio * 0.6;
+            std_point = std_point > chart_max_width ? chart_max_width / 3 : std_point;
 
             // Hit boxes are converted from pixels to reading indices. At ratio 0.5 with
-            // chart_max_width 10, the inner box is 20 readings. left_std_point stays 0.3 px,
+            // chart_max_width 10, the inner box is 20 readings. std_point stays 0.3 px,
             // giving an outer margin of 0.6 readings.
-            double left_hit_box_size = chart_max_width / ratio;
-            double left_hit_box_size_left = left_std_point / ratio;
-
-            chart_max_width *= 22.03f;
+            double inner_hit_box_size = chart_max_width / ratio;
+            double outer_hit_box_size = std_point / ratio;
 
             char activity = 'U';
-            if (point >= (currentMin - left_hit_box_size_left) && point <= (currentMin + left_hit_box_size))
+            if (point >= (currentMin - outer_hit_box_size) && point <= (currentMin + inner_hit_box_size))
             {
-                // The SizeWE cursor is also read at 1309 as the flag that a handle is under the
+                // The SizeWE cursor is also read below as the flag that a handle is under the
                 // mouse.
                 System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.SizeWE;
                 activity = 'L';
             }
-            else if (point >= (currentMax - left_hit_box_size) && point <= (currentMax + left_hit_box_size_left))
+            else if (point >= (currentMax - inner_hit_box_size) && point <= (currentMax + outer_hit_box_size))
             {
                 System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.SizeWE;
                 activity = 'R';
@@ -1525,14 +1512,13 @@ namespace GalroNex
             }
             else
             {
-                int CURRENT_TIME_WIDTH = _dataModel.XMax;
+                int CURRENT_TIME_MAX = _dataModel.XMax;
                 int CURRENT_TIME_MIN = _dataModel.XMin;
-                int MAX_TIME = _dataModel.dataCollection.Count() - 1;
 
                 // Below 16 px the two edge hit boxes overlap, so the drag direction decides which
                 // edge moves. For example, 31 readings at 0.5 px per reading span 15 px, and a
                 // leftward move picks 'L'.
-                if ((CURRENT_TIME_WIDTH - CURRENT_TIME_MIN) * ratio < 16)
+                if ((CURRENT_TIME_MAX - CURRENT_TIME_MIN) * ratio < 16)
                 {
                     if (p.X < previousPosition) activity = 'L';
                     else activity = 'R';
@@ -1543,7 +1529,7 @@ namespace GalroNex
                     case 'L':
                         // The new left edge comes from the scroller and the model keeps its right
                         // edge. The scroller's To property is then bound to XMax again.
-                        _dataModel.loadReporter.Report(new int[] { (int)currentMin, CURRENT_TIME_WIDTH });
+                        _dataModel.loadReporter.Report(new int[] { (int)currentMin, CURRENT_TIME_MAX });
                         updateZoomed();
                         scrollerChart.Base.SetBinding(LiveCharts.Wpf.Charts.Base.Chart.ScrollHorizontalToProperty, new System.Windows.Data.Binding("XMax") { Source = _dataModel, Mode = System.Windows.Data.BindingMode.OneWay });
                         break;
@@ -1564,7 +1550,7 @@ namespace GalroNex
         /// Any press on the scroller counts as manual positioning. Time-window changes then keep
         /// the view centred, and Reset becomes available.
         /// </summary>
-        private void LiveSession_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void ScrollerChart_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             _allowUpdate = false;
             resetBtn.Enabled = true;

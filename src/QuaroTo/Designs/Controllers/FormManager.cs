@@ -138,7 +138,7 @@ namespace QuaroTo.Designs.Controllers
                 return false;
             }
             if (liveSession.isUnSaved())
-                liveSession.RunMenuDiscord(button.Name);
+                liveSession.RunMenuDiscard(button.Name);
             return !liveSession.isUnSaved();
         }
 
