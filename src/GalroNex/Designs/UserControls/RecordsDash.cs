@@ -29,8 +29,8 @@ namespace GalroNex.Designs.UserControls
             int nTopRect,      // y-coordinate of upper-left corner
             int nRightRect,    // x-coordinate of lower-right corner
             int nBottomRect,   // y-coordinate of lower-right corner
-            int nWidthEllipse, // height of ellipse
-            int nHeightEllipse // width of ellipse
+            int nWidthEllipse, // width of ellipse
+            int nHeightEllipse // height of ellipse
         );
         [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
         private static extern bool DeleteObject(IntPtr hObject);
@@ -78,7 +78,7 @@ namespace GalroNex.Designs.UserControls
         private Button editBtn;
         private Button deleteBtn;
         private Button filterBtn;
-        private Label SelectedRow;
+        private Label SortedColumn;
         private ComponentResourceManager resources;
         private PictureBox pictureBox3;
         private PictureBox pictureBox4;
@@ -401,7 +401,7 @@ namespace GalroNex.Designs.UserControls
         {
             if (SearchFieldDatabase.Text.Equals("🔍 Search")
                 || (SearchFieldDatabase.Text.Length <= 1
-                && !((SelectedRow.Text.Equals("2") || SelectedRow.Text.Equals("0"))
+                && !((SortedColumn.Text.Equals("2") || SortedColumn.Text.Equals("0"))
                     && SearchFieldDatabase.Text.Length > 0)))
             {
                 return;
@@ -433,7 +433,7 @@ namespace GalroNex.Designs.UserControls
                 lvwColumnSorterDatabase.Order = ascending ? SortOrder.Ascending : SortOrder.Descending;
                 toggleSelectedDatabase(true, column);
             }
-            SelectedRow.Text = column.ToString();
+            SortedColumn.Text = column.ToString();
             // Perform the sort with these new sort options.
             this.dbRecordsList.Sort();
             fixUpAndDownTags(dbRecordsList.Columns.IndexOfKey(column.ToString()));
@@ -755,7 +755,7 @@ namespace GalroNex.Designs.UserControls
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.SearchFieldDatabase = new System.Windows.Forms.TextBox();
             this.BasePanel_3 = new System.Windows.Forms.Panel();
-            this.SelectedRow = new System.Windows.Forms.Label();
+            this.SortedColumn = new System.Windows.Forms.Label();
             this.pictureBox3 = new System.Windows.Forms.PictureBox();
             this.pictureBox4 = new System.Windows.Forms.PictureBox();
             this.filterBtn = new System.Windows.Forms.Button();
@@ -1042,15 +1042,15 @@ namespace GalroNex.Designs.UserControls
             this.BasePanel_3.TabIndex = 19;
             this.BasePanel_3.Visible = false;
             // 
-            // SelectedRow
+            // SortedColumn
             // 
-            this.SelectedRow.AutoSize = true;
-            this.SelectedRow.Location = new System.Drawing.Point(240, 24);
-            this.SelectedRow.Name = "SelectedRow";
-            this.SelectedRow.Size = new System.Drawing.Size(13, 13);
-            this.SelectedRow.TabIndex = 30;
-            this.SelectedRow.Text = "0";
-            this.SelectedRow.Visible = false;
+            this.SortedColumn.AutoSize = true;
+            this.SortedColumn.Location = new System.Drawing.Point(240, 24);
+            this.SortedColumn.Name = "SortedColumn";
+            this.SortedColumn.Size = new System.Drawing.Size(13, 13);
+            this.SortedColumn.TabIndex = 30;
+            this.SortedColumn.Text = "0";
+            this.SortedColumn.Visible = false;
             // 
             // pictureBox3
             // 
@@ -1249,7 +1249,7 @@ namespace GalroNex.Designs.UserControls
             this.Controls.Add(this.UP1);
             this.Controls.Add(this.pictureBox4);
             this.Controls.Add(this.DOWN0);
-            this.Controls.Add(this.SelectedRow);
+            this.Controls.Add(this.SortedColumn);
             this.Controls.Add(this.UP0);
             this.Controls.Add(this.filterBtn);
             this.Controls.Add(this.deleteBtn);
