@@ -82,10 +82,6 @@ namespace QuaroTo.Custom_Classes.Other
                 {
                     viewItem.SubItems.Add(fields[i]);
                 }
-                var viewHidder_1 = new ListViewItem();
-                viewHidder_1.SubItems.Add(key ?? "");
-                var viewHidder_2 = new ListViewItem();
-                viewHidder_2.SubItems.Add(key ?? "");
 
                 data.Items.Add(viewItem);
 
@@ -326,7 +322,7 @@ namespace QuaroTo.Custom_Classes.Other
         {
             PictureBox pictureBox = new PictureBox();
             pictureBox.Text = name + ":" +key + ":" + type;
-            pictureBox.Click += eventHandler.Invoke;
+            pictureBox.Click += eventHandler;
             pictureBox.BackColor = Color.Transparent;
             pictureBox.Image = ((System.Drawing.Image)(resources.GetObject(image)));
             pictureBox.Name = name;
