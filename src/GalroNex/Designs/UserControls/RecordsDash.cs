@@ -514,7 +514,8 @@ namespace GalroNex.Designs.UserControls
             }));
 
 
-            // Ends a run that cannot go on: the button is enabled again and the wait cursor cleared.
+            // Ends a run, done or unable to go on: the button is enabled again and the wait cursor
+            // cleared.
             Action<byte[]> endSynchronize = d => this.requestFromMachine.Invoke(new MethodInvoker(() => {
                 this.requestFromMachine.Enabled = true;
                 Application.UseWaitCursor = false;
@@ -646,11 +647,7 @@ namespace GalroNex.Designs.UserControls
                             this.machine_list.Items.Add(item);
                         }));
                     }
-                    this.requestFromMachine.Invoke(new MethodInvoker(() =>
-                    {
-                        this.requestFromMachine.Enabled = true;
-                    }));
-                    Application.UseWaitCursor = false;
+                    endSynchronize(data);
                 });
                 request.setErrorCallback(endSynchronize);
                 request.setTimeoutCallback(endSynchronize);
