@@ -123,12 +123,8 @@ namespace QuaroTo.Custom_Classes.Other
             {
                 if (data.Items[i].Text.Trim().Equals(key))
                 {
-                    OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Controls.Remove(viewList[i]);
-                    OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Controls.Remove(deleteList[i]);
-                    viewList[i].Image?.Dispose();
-                    viewList[i].Dispose();
-                    deleteList[i].Image?.Dispose();
-                    deleteList[i].Dispose();
+                    removeButton(viewList[i]);
+                    removeButton(deleteList[i]);
                     viewList.RemoveAt(i);
                     deleteList.RemoveAt(i);
                     data.Items.RemoveAt(i);
@@ -172,22 +168,26 @@ namespace QuaroTo.Custom_Classes.Other
             OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Invoke((MethodInvoker)(() => {
                 foreach (PictureBox view in viewList)
                 {
-                    OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Controls.Remove(view);
-                    view.Image?.Dispose();
-                    view.Dispose();
+                    removeButton(view);
                 }
 
                 viewList.Clear();
 
                 foreach (PictureBox view in deleteList)
                 {
-                    OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Controls.Remove(view);
-                    view.Image?.Dispose();
-                    view.Dispose();
+                    removeButton(view);
                 }
 
                 deleteList.Clear();
     }));
+        }
+
+        /*Takes a button off the panel and frees it with its image*/
+        private void removeButton(PictureBox button)
+        {
+            OBBENIAEnvironment.Instance.GetFormManager().GetRecordsManager().getPanel().Controls.Remove(button);
+            button.Image?.Dispose();
+            button.Dispose();
         }
 
         /*Removes all rows but not columns without the data parameter */
